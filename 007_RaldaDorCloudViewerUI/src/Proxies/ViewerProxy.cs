@@ -556,7 +556,7 @@ namespace RaldaDor.CloudViewerUI.Proxies
             _eventAggregator.Publish(new GraphicObjCreatedEvent
             {
                 Id = id,
-                ObjectType = GraphicObj.GraphicObjType.LINE,
+                ObjectType = GraphicObj.GraphicObjType.Line,
                 Activated = true,
                 Vertexes = new Point3[] { p1, p2 },
                 Color = _geometryColor
@@ -588,7 +588,7 @@ namespace RaldaDor.CloudViewerUI.Proxies
             _eventAggregator.Publish(new GraphicObjCreatedEvent
             {
                 Id = id,
-                ObjectType = GraphicObj.GraphicObjType.POLYLINE,
+                ObjectType = GraphicObj.GraphicObjType.Polyline,
                 Activated = true,
                 Vertexes = vertexes.ToArray(),
                 Color = _geometryColor

@@ -263,6 +263,7 @@ namespace RaldaDor.CloudViewerApplication.ViewModels
             _eventAggregator.GetEvent<ToolConfirmOperationEvent>().Subscribe(OnToolConfirmEvent);
             _eventAggregator.GetEvent<PointLoadedCloudEvent>().Subscribe(OnLoadPointCloudEvent);
             _eventAggregator.GetEvent<ClosedEvent>().Subscribe(OnClosedEvent);
+            _eventAggregator.GetEvent<GraphicObjCreatedEvent>().Subscribe(OnGraphicObjCreationEvent);
         }
         private void ConfigTools()
         {

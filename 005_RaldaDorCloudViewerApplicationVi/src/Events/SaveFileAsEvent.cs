@@ -1,0 +1,7 @@
+namespace RaldaDor.CloudViewerApplication.Events
+{
+    public class SaveFileAsEvent
+    {
+        public string Filename { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace RaldaDor.CloudViewerApplication.Events
+{
+    public class SelectLogTextEvent
+    {
+        public string TextToSelect { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace RaldaDor.CloudViewerApplication.Events
+{
+    public class ToolConfirmOperationEvent
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace RaldaDor.CloudViewerApplication.Interfaces
+{
+    public interface IResourceService
+    {
+        string GetString(string name);
+    }
+}

@@ -16,6 +16,7 @@ using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using xptools.NET;
+using PointCloud = xptools.NET.PointCloud;
 
 namespace RaldaDor.CloudViewerUI.Proxies
 {

@@ -149,6 +149,8 @@ namespace RaldaDor.CloudViewerUI.Views
             _container.RegisterType<IWaitCursor, WaitCursor>();
 
             StatusOutputService statusOutput = new StatusOutputService();
+            statusOutput.WriteToSystemInfoHandler = text => LeftStatusBarTextBlock.Text = text;
+            statusOutput.WriteToDynamicInfoHandler = text => RightStatusBarTextBlock.Text = text;
             _container.RegisterInstance<IStatusOutput>(statusOutput);
 
             InteractiveTools interactiveTools = new InteractiveTools();

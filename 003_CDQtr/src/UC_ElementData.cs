@@ -74,6 +74,7 @@ namespace CDQtr
             dgv.SelectionChanged += Dgv_SelectionChanged;
             dgv.CellDoubleClick += ButtonSimboli_DbClick;
             dgv.CellValidating += Dgv_CellValidating;
+            dgv.CellContentClick += Dgv_CellContentClick;
         }
 
         // controlla se i valori nella tabella sono corretti e li inserisce in qtman

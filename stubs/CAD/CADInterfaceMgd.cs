@@ -11,6 +11,11 @@ namespace Quatania.CADInterfaceMgd
 {
     public interface IEntityIDMgd
     {
+        void GetLayer(ref string layer);
+        /// <summary>
+        /// The add-on's type code of a custom entity (800 node, 802 link, ...); 0 for others.
+        /// </summary>
+        void GetCDType(ref int type);
     }
 
     public interface IBlockRefIDMgd : IEntityIDMgd
@@ -25,6 +30,9 @@ namespace Quatania.CADInterfaceMgd
         {
             Entity = entity;
         }
+
+        public void GetLayer(ref string layer) => layer = Entity.Layer;
+        public void GetCDType(ref int type) => type = Entity.TypeCode;
 
         public override bool Equals(object obj) => obj is EntityIDMgd other && other.Entity == Entity;
         public override int GetHashCode() => Entity.GetHashCode();
@@ -100,6 +108,7 @@ namespace Quatania.CADInterfaceMgd
         {
             if (id is EntityIDMgd entityId)
                 Drawing.Entities.Remove(entityId.Entity);
+            Drawing.Save();
         }
     }
 

@@ -50,10 +50,12 @@ namespace Quatania.CDEngineeringMix.GestOggetto
                 return new EntityIDMgd(_entity);
             }
             isnew = 1;
-            return new EntityIDMgd(Drawing.Add(new Entity
+            var entity = Drawing.Add(new Entity
             {
                 Type = _entity.Type, Name = _entity.Name, X = _entity.X, Y = _entity.Y, Width = _entity.Width, Height = _entity.Height
-            }));
+            });
+            Drawing.Save();
+            return new EntityIDMgd(entity);
         }
 
         /// <summary>
@@ -65,11 +67,13 @@ namespace Quatania.CDEngineeringMix.GestOggetto
                 return 0;
             switch (lato)
             {
-                case k_sx: _entity.X -= delta; _entity.Width += delta; return 1;
-                case k_dx: _entity.Width += delta; return 1;
-                case k_up: _entity.Height += delta; return 1;
+                case k_sx: _entity.X -= delta; _entity.Width += delta; break;
+                case k_dx: _entity.Width += delta; break;
+                case k_up: _entity.Height += delta; break;
                 default: return 0;
             }
+            Drawing.Save();
+            return 1;
         }
 
         public void liberaPtr() => _entity = null;

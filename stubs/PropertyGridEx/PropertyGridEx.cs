@@ -57,6 +57,15 @@ namespace PropertyGridEx
             ToolStrip.Items.Add(new ToolStripSeparator());
         }
 
+        /// <summary>
+        /// Mono lays the grid out by docking: an undocked tool strip would sit under the rows.
+        /// </summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            ToolStrip.Dock = DockStyle.Top;
+        }
+
         protected override void OnSelectedObjectsChanged(EventArgs e)
         {
             base.OnSelectedObjectsChanged(e);
@@ -87,8 +96,6 @@ namespace PropertyGridEx
                 if (again != null)
                     SelectedGridItem = again;
             }
-            else if (_showCustomProperties && SelectedObject == null && Item.Count > 0)
-                SelectedObject = Item;
             base.Refresh();
         }
 

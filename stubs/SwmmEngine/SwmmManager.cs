@@ -220,13 +220,21 @@ namespace PaletteHyd
             UC_swmm.Plot = $"Profilo {name}\r\n" + string.Join("\r\n", links.Select(l => Links.ContainsKey(l) ? $"{l}: {Links[l].LINK.Result}" : l));
         }
 
-        public void CDPlotTimeSerie(SwmmTimeSerie serie, UdmStrings udm, bool compare) =>
-            UC_swmm.Plot = $"Serie {serie.Serie.Id}\r\n" + string.Join("\r\n", serie.Serie.Values.Select(v => string.Format(ci, "{0}  {1}", v.Key, v.Value)));
+        /// <summary>
+        /// A series, curve or transect is listed in a window of its own.
+        /// </summary>
+        private static void ShowTable<T>(string title, IEnumerable<KeyValuePair<T, double>> values)
+        {
+            var form = new Form { Text = title, Width = 260, Height = 300 };
+            form.Controls.Add(new TextBox { Multiline = true, ReadOnly = true, Dock = DockStyle.Fill, ScrollBars = ScrollBars.Vertical,
+                Text = string.Join("\r\n", values.Select(v => string.Format(ci, "{0}  {1}", v.Key, v.Value))) });
+            form.Show();
+        }
 
-        public void CDPlotCurve(SwmmCurve curve, UdmStrings udm, bool compare) =>
-            UC_swmm.Plot = $"Curva {curve.Curve.Id} ({curve.Curve.Type})\r\n" + string.Join("\r\n", curve.Curve.Values.Select(v => string.Format(ci, "{0}  {1}", v.Key, v.Value)));
+        public void CDPlotTimeSerie(SwmmTimeSerie serie, UdmStrings udm, bool compare) => ShowTable("Serie " + serie.Serie.Id, serie.Serie.Values);
 
-        public void CDPlotTransect(SwmmTransect transect, UdmStrings udm, bool compare) =>
-            UC_swmm.Plot = $"Transetto {transect.Transect.Id}\r\n" + string.Join("\r\n", transect.Transect.Values.Select(v => string.Format(ci, "{0}  {1}", v.Key, v.Value)));
+        public void CDPlotCurve(SwmmCurve curve, UdmStrings udm, bool compare) => ShowTable($"Curva {curve.Curve.Id} ({curve.Curve.Type})", curve.Curve.Values);
+
+        public void CDPlotTransect(SwmmTransect transect, UdmStrings udm, bool compare) => ShowTable("Transetto " + transect.Transect.Id, transect.Transect.Values);
     }
 }

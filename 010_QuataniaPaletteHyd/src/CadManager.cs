@@ -178,8 +178,12 @@ namespace Quatania.PaletteHyd
             data.Length = GetDouble(e, "length");
             data.OffsetIN = GetDouble(e, "offin");
             data.OffsetOUT = GetDouble(e, "offout");
-            var from = Drawing.Entities.FirstOrDefault(n => IsNode(n.TypeCode) && n.Name == Get(e, "from"));
-            var to = Drawing.Entities.FirstOrDefault(n => IsNode(n.TypeCode) && n.Name == Get(e, "to"));
+            // Elevation or depth of the node at one end ("from" or "to"); 0 when that node is missing.
+            double EndNode(string end, string key)
+            {
+                var node = Drawing.Entities.FirstOrDefault(n => IsNode(n.TypeCode) && n.Name == Get(e, end));
+                return node == null ? 0 : GetDouble(node, key);
+            }
             link = new SwmmLink
             {
                 Name = e.Name,
@@ -190,8 +194,8 @@ namespace Quatania.PaletteHyd
                 CDdata = new LinkCDData
                 {
                     SezName = Get(e, "sez"), Material = Get(e, "material"), Sp = GetDouble(e, "sp"), ConduitCurve = Get(e, "curve"),
-                    NodeIN_Elev = from == null ? 0 : GetDouble(from, "elev"), NodeIN_Depth = from == null ? 0 : GetDouble(from, "hmax"),
-                    NodeOUT_Elev = to == null ? 0 : GetDouble(to, "elev"), NodeOUT_Depth = to == null ? 0 : GetDouble(to, "hmax")
+                    NodeIN_Elev = EndNode("from", "elev"), NodeIN_Depth = EndNode("from", "hmax"),
+                    NodeOUT_Elev = EndNode("to", "elev"), NodeOUT_Depth = EndNode("to", "hmax")
                 }
             };
             link.Slope = data.Length > 0 ? Math.Round((link.CDdata.NodeIN_Elev + data.OffsetIN - link.CDdata.NodeOUT_Elev - data.OffsetOUT) / data.Length, 6) : 0;

@@ -21,19 +21,17 @@ namespace Tests
         private static IEnumerable<GridItem> Items(GridItem item) => new[] { item }.Concat(item.GridItems.Cast<GridItem>().SelectMany(Items));
 
         /// <summary>
-        /// Types a value into a row of the grid, as the user does: the grid writes it and raises
-        /// PropertyValueChanged.
+        /// Types a value into a row of the grid, as the user does: the grid's own edit path writes
+        /// it and raises PropertyValueChanged.
         /// </summary>
-        private static void Edit(PropertyGridEx.PropertyGridEx grid, string label, object value)
+        private static void Edit(PropertyGridEx.PropertyGridEx grid, string label, string text)
         {
             var root = grid.SelectedGridItem;
             while (root.Parent != null)
                 root = root.Parent;
             var item = Items(root).First(i => i.Label == label);
-            var old = item.Value;
-            item.PropertyDescriptor.SetValue(grid.SelectedObject, value);
-            typeof(PropertyGrid).GetMethod("OnPropertyValueChanged", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(grid, new object[] { new PropertyValueChangedEventArgs(item, old) });
+            grid.SelectedGridItem = item;
+            item.GetType().GetMethod("SetValue", new[] { typeof(object), typeof(string).MakeByRefType() }).Invoke(item, new object[] { text, null });
         }
 
         [Fact]
@@ -116,7 +114,7 @@ namespace Tests
             Click(palette, "tsb_settings");
             Assert.Equal(new[] { "cdsetsew\n" }, Dwg.SentCommands);
             Click(palette, "tsb_close");
-            Assert.Empty(CDPaletteCommand.PaletteSet.Palettes);
+            Assert.Null(palette.FindForm());
         }
 
         [Fact]
@@ -135,7 +133,7 @@ namespace Tests
             Click(palette, "b_Edit");
             Dwg.Pick(new EntityIDMgd(Element("C1")));
             var grid = Field<PropertyGridEx.PropertyGridEx>(palette, "pGrid");
-            Edit(grid, "Offset valle [m]", 0.2);
+            Edit(grid, "Offset valle [m]", "0.2");
             Assert.Equal(0.006, ((SwmmLink)grid.Tag).Slope);
             Assert.Contains("offout=0.2 ", File.ReadAllText(Drawing.Path));
         }
@@ -147,10 +145,10 @@ namespace Tests
             Click(palette, "b_Edit");
             Dwg.Pick(new EntityIDMgd(Element("N2")));
             var grid = Field<PropertyGridEx.PropertyGridEx>(palette, "pGrid");
-            Edit(grid, "Altezza massima [m]", 0.3);
+            Edit(grid, "Altezza massima [m]", "0.3");
             Assert.Equal(2.0, ((SwmmNode)grid.Tag).NODE.MaxDepth);
             Assert.Equal("2", Element("N2").Data["hmax"]);
-            Edit(grid, "Altezza massima [m]", 2.5);
+            Edit(grid, "Altezza massima [m]", "2.5");
             Assert.Equal("2.5", Element("N2").Data["hmax"]);
             Dwg.Pick();
             Assert.Null(grid.SelectedObject);

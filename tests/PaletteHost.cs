@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.ApplicationServices;
@@ -42,8 +43,11 @@ namespace Tests
             File.WriteAllText(file, drawing);
             CADHost.Drawing.Load(file);
             CDPaletteCommand.CDPalSew();
-            return (CDPaletteSewer)CDPaletteCommand.PaletteSet.Palettes[0];
+            return Palette(System.Windows.Forms.Application.OpenForms.Cast<Form>().Last());
         }
+
+        private static CDPaletteSewer Palette(Control control) =>
+            control as CDPaletteSewer ?? control.Controls.Cast<Control>().Select(Palette).FirstOrDefault(p => p != null);
 
         public static Document Dwg => Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
 

@@ -18,10 +18,9 @@ namespace Quatania
             this.l_Lato = new System.Windows.Forms.Label();
             this.cb_Lato = new System.Windows.Forms.ComboBox();
             this.l_Delta = new System.Windows.Forms.Label();
-            this.nud_Delta = new System.Windows.Forms.NumericUpDown();
+            this.tb_Delta = new System.Windows.Forms.TextBox();
             this.b_Resize = new System.Windows.Forms.Button();
             this.b_Close = new System.Windows.Forms.Button();
-            ((System.ComponentModel.ISupportInitialize)(this.nud_Delta)).BeginInit();
             this.SuspendLayout();
             // 
             // l_Lato
@@ -44,15 +43,12 @@ namespace Quatania
             this.l_Delta.Name = "l_Delta";
             this.l_Delta.Size = new System.Drawing.Size(60, 20);
             // 
-            // nud_Delta
+            // tb_Delta
             // 
-            this.nud_Delta.DecimalPlaces = 2;
-            this.nud_Delta.Location = new System.Drawing.Point(78, 41);
-            this.nud_Delta.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
-            this.nud_Delta.Minimum = new decimal(new int[] { 100000, 0, 0, -2147483648 });
-            this.nud_Delta.Name = "nud_Delta";
-            this.nud_Delta.Size = new System.Drawing.Size(120, 20);
-            this.nud_Delta.TabIndex = 1;
+            this.tb_Delta.Location = new System.Drawing.Point(78, 41);
+            this.tb_Delta.Name = "tb_Delta";
+            this.tb_Delta.Size = new System.Drawing.Size(120, 20);
+            this.tb_Delta.TabIndex = 1;
             // 
             // b_Resize
             // 
@@ -78,20 +74,19 @@ namespace Quatania
             this.Controls.Add(this.l_Lato);
             this.Controls.Add(this.cb_Lato);
             this.Controls.Add(this.l_Delta);
-            this.Controls.Add(this.nud_Delta);
+            this.Controls.Add(this.tb_Delta);
             this.Controls.Add(this.b_Resize);
             this.Controls.Add(this.b_Close);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.Name = "FormResize";
             this.ShowInTaskbar = false;
-            ((System.ComponentModel.ISupportInitialize)(this.nud_Delta)).EndInit();
             this.ResumeLayout(false);
         }
 
         private System.Windows.Forms.Label l_Lato;
         private System.Windows.Forms.ComboBox cb_Lato;
         private System.Windows.Forms.Label l_Delta;
-        private System.Windows.Forms.NumericUpDown nud_Delta;
+        private System.Windows.Forms.TextBox tb_Delta;
         private System.Windows.Forms.Button b_Resize;
         private System.Windows.Forms.Button b_Close;
     }

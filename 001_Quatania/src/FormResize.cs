@@ -26,13 +26,15 @@ namespace Quatania
             cb_Lato.Items.AddRange(new object[] { diz.TrMsg("Sinistra"), diz.TrMsg("Destra"), diz.TrMsg("Alto") });
             // The items follow CdSeManger.LATO, which starts at 1.
             cb_Lato.SelectedIndex = (int)csm.Lato - 1;
-            nud_Delta.Value = (decimal)csm.Delta;
+            tb_Delta.Text = csm.Delta.ToString();
         }
 
         private void b_Resize_Click(object sender, EventArgs e)
         {
+            // An empty or unreadable delta resizes nothing.
+            if (!double.TryParse(tb_Delta.Text, out double delta)) return;
             csm.Lato = (CdSeManger.LATO)(cb_Lato.SelectedIndex + 1);
-            csm.Delta = (double)nud_Delta.Value;
+            csm.Delta = delta;
             csm.ResizeCDSE();
         }
     }

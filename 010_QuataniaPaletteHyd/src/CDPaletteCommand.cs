@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Linq;
 using Autodesk.AutoCAD.ApplicationServices;
@@ -18,7 +19,9 @@ namespace Quatania.PaletteHyd
         public static Color FgColor = Color.White;
         public static Color BgButtonColor = Color.FromArgb(90, 102, 122);
 
-        public static CDPaletteSet PaletteSet { get; private set; }
+        // The drawing and the pick handler of the palette opened last: only that palette reacts.
+        private static Document hooked;
+        private static EventHandler pickHandler;
 
         [CommandMethod("CDPALSEW")]
         public static void CDPalSew()
@@ -27,10 +30,12 @@ namespace Quatania.PaletteHyd
             diz.CreateDictionary();
             Document dwg = Application.DocumentManager.MdiActiveDocument;
             CDPaletteSewer palette = new CDPaletteSewer(diz, dwg);
-            PaletteSet = new CDPaletteSet(diz.TrMsg("CIVIL Design"));
-            PaletteSet.AddPalette(palette);
+            CDPaletteSet paletteSet = new CDPaletteSet(diz.TrMsg("CIVIL Design"));
+            paletteSet.AddPalette(palette);
+            if (hooked != null) hooked.ImpliedSelectionChanged -= pickHandler;
+            hooked = dwg;
             // A pick of one element loads it into the palette; a cleared pick resets it.
-            dwg.ImpliedSelectionChanged += (sender, e) =>
+            pickHandler = (sender, e) =>
             {
                 IEntityIDMgd id = dwg.Editor.SelectImplied().FirstOrDefault();
                 if (id == null)
@@ -42,7 +47,8 @@ namespace Quatania.PaletteHyd
                 id.GetCDType(ref type);
                 palette.ManageSelect(type, id);
             };
-            PaletteSet.Visible = true;
+            dwg.ImpliedSelectionChanged += pickHandler;
+            paletteSet.Visible = true;
         }
     }
 }

@@ -628,7 +628,7 @@ namespace Quatania.PaletteHyd
                     .ToLower() != swmm.InpFile.Substring(0, swmm.InpFile.Length - 3).ToLower())
                 {
                     string towrite = dwg.Name.Substring(0, dwg.Name.Length - 3) + "inp";
-                    File.Copy(swmm.InpFile, towrite);
+                    File.Copy(swmm.InpFile, towrite, true);
                 }
             }
 
@@ -1247,8 +1247,10 @@ namespace Quatania.PaletteHyd
         {
             if (currentContext == CONTEXT.EDIT)
             {
-                currentId = id;
+                // The id follows the element that the grid shows: a refused pick keeps the earlier one.
+                object shown = pGrid.Tag;
                 SetPropertyGrid(elementType, id);
+                if (pGrid.Tag != shown) currentId = id;
             }
             else if (currentContext == CONTEXT.SWMM)
             {

@@ -193,7 +193,7 @@ namespace Quatania.PaletteHyd
                 XSECTION = new XSection { Shape = Get(e, "shape"), Geom1 = Get(e, "g1", "0"), Geom2 = Get(e, "g2", "0"), Geom3 = Get(e, "g3", "0"), Geom4 = Get(e, "g4", "0"), Barrels = Get(e, "barrels", "1"), Curve = Get(e, "curve") },
                 CDdata = new LinkCDData
                 {
-                    SezName = Get(e, "sez"), Material = Get(e, "material"), Sp = GetDouble(e, "sp"), ConduitCurve = Get(e, "curve"),
+                    SezName = Get(e, "sez"), Material = Get(e, "material"), Sp = GetDouble(e, "sp"), ConduitCurve = Get(e, "sezcurve"),
                     NodeIN_Elev = EndNode("from", "elev"), NodeIN_Depth = EndNode("from", "hmax"),
                     NodeOUT_Elev = EndNode("to", "elev"), NodeOUT_Depth = EndNode("to", "hmax")
                 }
@@ -219,6 +219,7 @@ namespace Quatania.PaletteHyd
             e.Data["sez"] = link.CDdata.SezName;
             e.Data["material"] = link.CDdata.Material;
             e.Data["sp"] = ToText(link.CDdata.Sp);
+            e.Data["sezcurve"] = link.CDdata.ConduitCurve;
             if (link.LINK is Conduit conduit)
                 e.Data["manning"] = ToText(conduit.Manning);
             if (link.LINK is Outlet outlet)

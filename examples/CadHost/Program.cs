@@ -57,6 +57,8 @@ namespace CadHost
             var form = new Form { Text = element.ToString(), ClientSize = new System.Drawing.Size(420, 420) };
             form.Controls.Add(control);
             control.Init();
+            // As the dialog's OK would: the grid's current edit is validated before the settings are read.
+            form.FormClosing += (sender, e) => ((DataGridView)control.Controls.Find("dgv", true)[0]).CurrentCell = null;
             Application.Run(form);
             Print("", qtman);
             return 0;

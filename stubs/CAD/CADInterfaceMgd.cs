@@ -114,7 +114,7 @@ namespace Quatania.CADInterfaceMgd
 
     internal class GeneralUtils : IGeneralUtilsMgd
     {
-        public void Prompt(string message) => System.Console.Write(message);
+        public void Prompt(string message) => System.Console.WriteLine(message);
         public void LockCurDoc(bool lockDocument) { }
     }
 }

@@ -15,7 +15,6 @@ namespace CADHost
 {
     public class Entity
     {
-        public int Handle { get; set; }
         public string Type { get; set; }
         public string Name { get; set; }
         public double X { get; set; }
@@ -31,14 +30,12 @@ namespace CADHost
         public Dictionary<string, string> Data { get; } = new Dictionary<string, string>();
 
         public override string ToString() => Type == "INSERT"
-            ? string.Format(CultureInfo.InvariantCulture, "{0} {1} #{2} at ({3}, {4}) size {5} x {6}{7}", Type, Name, Handle, X, Y, Width, Height, Outdated ? " outdated" : "")
+            ? string.Format(CultureInfo.InvariantCulture, "{0} {1} at ({2}, {3}) size {4} x {5}{6}", Type, Name, X, Y, Width, Height, Outdated ? " outdated" : "")
             : $"{Type} {TypeCode} {Name} layer={Layer}" + string.Concat(Data.Select(d => $" {d.Key}={d.Value}"));
     }
 
     public static class Drawing
     {
-        private static int _nextHandle = 1;
-
         public static string Path { get; private set; } = "";
         public static List<Entity> Entities { get; } = new List<Entity>();
         public static Dictionary<string, Dictionary<string, string>> Networks { get; } = new Dictionary<string, Dictionary<string, string>>();
@@ -97,7 +94,6 @@ namespace CADHost
 
         public static Entity Add(Entity entity)
         {
-            entity.Handle = _nextHandle++;
             Entities.Add(entity);
             return entity;
         }

@@ -157,7 +157,6 @@ namespace Quatania.CDPalette
             _form.Controls.Add(_tabs);
         }
 
-        public Form Form => _form;
         public List<ICDPaletteSet> Palettes { get; } = new List<ICDPaletteSet>();
 
         public bool Visible
@@ -179,6 +178,8 @@ namespace Quatania.CDPalette
 
         public void RemovePalette(string name)
         {
+            // Mono's TabControl fails when the page it removes holds the focus: the tabs take it first.
+            _form.ActiveControl = _tabs;
             _tabs.TabPages.RemoveByKey(name);
             Palettes.RemoveAll(p => p.PaletteName == name);
             if (_tabs.TabPages.Count == 0)
@@ -186,10 +187,6 @@ namespace Quatania.CDPalette
         }
 
         public DocumentCollection GetDwgManager() => Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager;
-
-        public void OnDwgBecameCurrent(Document document) => DwgBecameCurrent?.Invoke(this, new DocumentCollectionEventArgs(document));
-
-        public void OnDwgDestroyed() => DwgDestroyed?.Invoke(this, new DocumentDestroyedEventArgs());
     }
 }
 

@@ -1,7 +1,7 @@
 // Small working replacement of the PropertyGridEx control (not served by a registry): a WinForms
 // PropertyGrid that, with ShowCustomProperties set, shows and edits the CustomProperty rows of Item
-// (name, category, value, description, read-only, visible, drop-down choices). A row may be bound
-// to a field or property of an object, which it then reads and writes.
+// (name, category, value, description, read-only, visible, drop-down choices). Each row is bound
+// to a field or property of an object, which it reads and writes.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -73,6 +73,17 @@ namespace PropertyGridEx
                 ToolStrip.Items.Add(item);
         }
 
+        /// <summary>
+        /// Mono's grid hands the new value as OldValue: the row's value from before the edit is
+        /// handed on instead.
+        /// </summary>
+        protected override void OnPropertyValueChanged(PropertyValueChangedEventArgs e)
+        {
+            if (e.ChangedItem?.PropertyDescriptor is CustomProperty.CustomPropertyDescriptor pd)
+                e = new PropertyValueChangedEventArgs(e.ChangedItem, pd.CustomProperty.OldValue);
+            base.OnPropertyValueChanged(e);
+        }
+
         public bool ShowCustomProperties
         {
             get => _showCustomProperties;
@@ -134,9 +145,13 @@ namespace PropertyGridEx
 
     public class CustomProperty
     {
-        private object _value;
         private readonly object _target;
         private readonly MemberInfo _member;
+
+        /// <summary>
+        /// The value before the last edit through the grid.
+        /// </summary>
+        internal object OldValue;
 
         public string Name { get; set; }
         public string Category { get; set; }
@@ -146,36 +161,29 @@ namespace PropertyGridEx
         public object Tag { get; set; }
         public CustomChoices Choices { get; set; }
 
-        public CustomProperty(string name, object value, bool isReadOnly, string category, string description, bool visible)
-        {
-            Name = name;
-            _value = value;
-            IsReadOnly = isReadOnly;
-            Category = category;
-            Description = description;
-            Visible = visible;
-        }
-
         /// <summary>
         /// A row bound to a field or property named member of target: it shows and edits it.
         /// </summary>
         public CustomProperty(string name, object target, string member, bool isReadOnly, string category, string description, bool visible)
-            : this(name, null, isReadOnly, category, description, visible)
         {
+            Name = name;
+            IsReadOnly = isReadOnly;
+            Category = category;
+            Description = description;
+            Visible = visible;
             _target = target;
             _member = target.GetType().GetMember(member, BindingFlags.Instance | BindingFlags.Public).First();
         }
 
-        public Type ValueType => _member is FieldInfo f ? f.FieldType : _member is PropertyInfo p ? p.PropertyType : (_value?.GetType() ?? typeof(string));
+        public Type ValueType => _member is FieldInfo f ? f.FieldType : ((PropertyInfo)_member).PropertyType;
 
         public object Value
         {
-            get => _member is FieldInfo f ? f.GetValue(_target) : _member is PropertyInfo p ? p.GetValue(_target) : _value;
+            get => _member is FieldInfo f ? f.GetValue(_target) : ((PropertyInfo)_member).GetValue(_target);
             set
             {
                 if (_member is FieldInfo f) f.SetValue(_target, value);
-                else if (_member is PropertyInfo p) p.SetValue(_target, value);
-                else _value = value;
+                else ((PropertyInfo)_member).SetValue(_target, value);
             }
         }
 
@@ -196,7 +204,11 @@ namespace PropertyGridEx
             public override void ResetValue(object component) { }
             public override bool ShouldSerializeValue(object component) => false;
             public override object GetValue(object component) => CustomProperty.Value;
-            public override void SetValue(object component, object value) => CustomProperty.Value = value;
+            public override void SetValue(object component, object value)
+            {
+                CustomProperty.OldValue = CustomProperty.Value;
+                CustomProperty.Value = value;
+            }
 
             public override TypeConverter Converter =>
                 CustomProperty.Choices != null ? new ChoicesConverter(CustomProperty.Choices) : base.Converter;

@@ -43,7 +43,7 @@ namespace SwmmEngine
             Rows.Add(item, "Serie afflussi", NODE, "Inflow", "Afflussi", PROPERTY_TAGS.TS_INFLOWS, false, ts.Select(t => t.Id));
             Rows.Add(item, "Andamento base", NODE, "Baseline", "Afflussi", PROPERTY_TAGS.TS_BASELINE, false, curves.Select(c => c.Id));
             if (NODE.Result != null)
-                Rows.Add(item, "Risultati", NODE, "Result", "Risultati", PROPERTY_TAGS.NONE, true);
+                Rows.Add(item, "Esito simulazione", NODE, "Result", "Risultati", PROPERTY_TAGS.NONE, true);
         }
     }
 
@@ -139,7 +139,7 @@ namespace SwmmEngine
             Rows.Add(item, "Curva", XSECTION, "Curve", "Sezione", PROPERTY_TAGS.XSECTION_CURVE, false, curves.Select(c => c.Id)).Visible = false;
             Rows.Add(item, "Canne", XSECTION, "Barrels", "Sezione", PROPERTY_TAGS.XSECTION_BARRELS);
             if (LINK.Result != null)
-                Rows.Add(item, "Risultati", LINK, "Result", "Risultati", PROPERTY_TAGS.NONE, true);
+                Rows.Add(item, "Esito simulazione", LINK, "Result", "Risultati", PROPERTY_TAGS.NONE, true);
         }
     }
 
@@ -169,7 +169,7 @@ namespace SwmmEngine
             Rows.Add(item, "Pendenza [%]", SUBC, "Slope", "Sottobacino", null);
             Rows.Add(item, "Impermeabile [%]", SUBC, "Imperv", "Sottobacino", null);
             if (SUBC.Result != null)
-                Rows.Add(item, "Risultati", SUBC, "Result", "Risultati", null, true);
+                Rows.Add(item, "Esito simulazione", SUBC, "Result", "Risultati", null, true);
         }
     }
 

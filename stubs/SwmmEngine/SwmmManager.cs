@@ -1,7 +1,8 @@
 // Plain stand-in for the SWMM engine library's manager and chart control (PaletteHyd.SwmmManager).
 // What it does: reads a SWMM .inp (junctions, outfalls, conduits, cross-sections, subcatchments,
 // rain gages, profiles), merges an export into an existing .inp, and "runs" a model by computing
-// each conduit's full-flow capacity with Manning's formula (circular and rectangular sections)
+// each conduit's full-flow capacity with Manning's formula (circular, rectangular and trapezoidal
+// sections)
 // from the node inverts, offsets and length; it writes a plain-text .rpt with those results and
 // an .out that marks the run. What it does not compute: no hydrology, no routing, no time steps,
 // no water levels: the charts, profiles and series are listed as text, not simulated.
@@ -11,6 +12,7 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using SwmmEngine;
 
@@ -103,7 +105,7 @@ namespace PaletteHyd
                 if (line.StartsWith("["))
                     sections[line.Trim('[', ']').ToUpper()] = current = new List<string[]>();
                 else
-                    current?.Add(line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries));
+                    current?.Add(Regex.Matches(line, "\"[^\"]*\"|\\S+").Cast<Match>().Select(m => m.Value).ToArray());
             }
             return sections;
         }
@@ -148,9 +150,12 @@ namespace PaletteHyd
                     double length = double.Parse(c[3], ci), n = double.Parse(c[4], ci);
                     double slope = (inverts[c[1]] + double.Parse(c[5], ci) - inverts[c[2]] - double.Parse(c[6], ci)) / length;
                     var x = xsections[c[0]];
-                    double g1 = double.Parse(x[2], ci), g2 = x.Length > 3 ? double.Parse(x[3], ci) : 0;
+                    double G(int i) => x.Length > i ? double.Parse(x[i], ci) : 0;
+                    double g1 = G(2), g2 = G(3), g3 = G(4), g4 = G(5);
                     double area, perimeter;
                     if (x[1] == "CIRCULAR") { area = Math.PI * g1 * g1 / 4; perimeter = Math.PI * g1; }
+                    else if (x[1] == "TRAPEZOIDAL") { area = g1 * (g2 + g1 * (g3 + g4) / 2); perimeter = g2 + g1 * (Math.Sqrt(1 + g3 * g3) + Math.Sqrt(1 + g4 * g4)); }
+                    else if (x[1] == "RECT_CLOSED") { area = g1 * g2; perimeter = 2 * (g1 + g2); }
                     else { area = g1 * g2; perimeter = 2 * g1 + g2; }
                     if (slope <= 0 || n <= 0 || area <= 0)
                         throw new InvalidDataException();
@@ -217,7 +222,7 @@ namespace PaletteHyd
         public void CDPlotProfile(string name, List<string> links)
         {
             links = links ?? (Profiles.ContainsKey(name) ? Profiles[name] : new List<string>());
-            UC_swmm.Plot = $"Profilo {name}\r\n" + string.Join("\r\n", links.Select(l => Links.ContainsKey(l) ? $"{l}: {Links[l].LINK.Result}" : l));
+            UC_swmm.Plot = name + "\r\n" + string.Join("\r\n", links.Select(l => Links.ContainsKey(l) ? $"{l}: {Links[l].LINK.Result}" : l));
         }
 
         /// <summary>

@@ -2,14 +2,13 @@
    the named network of the drawing as a SWMM .inp; the drawing is the CAD stand-in's text file
    beside the target (<drawing>_CD.inp is written for <drawing>.dwg), one item a line:
    "SEWER <type code> <name> layer=<layer> key=value ...", "SERIE <network> <id> <time>=<value> ...".
-   unmanagedImportRPT only keeps the report path. Strings cross as UTF-16 (CharSet.Unicode). */
+   An element belongs to the network whose name ends its layer after the last '_' (FOGNA_R1: R1).
+   unmanagedImportRPT imports nothing. Strings cross as UTF-16 (CharSet.Unicode). */
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
 
 typedef unsigned short wchar16;
-
-static char report[4096];
 
 static void to_utf8(const wchar16 *in, char *out, size_t size)
 {
@@ -31,6 +30,13 @@ static const char *get(char **words, int count, const char *key, const char *def
     for (int i = 0; i < count; i++)
         if (!strncmp(words[i], key, k) && words[i][k] == '=') return words[i] + k + 1;
     return def;
+}
+
+/* The layer is of the network: its last part after '_' (or the whole layer) is the name. */
+static int of_network(const char *layer, const char *rete)
+{
+    const char *last = strrchr(layer, '_');
+    return !strcmp(last ? last + 1 : layer, rete);
 }
 
 static const char *swmm_shape(const char *shape)
@@ -81,7 +87,7 @@ void unmanagedWriteINP(const wchar16 *file, const wchar16 *nomerete)
                 }
                 continue;
             }
-            if (strcmp(words[0], "SEWER") || !strstr(get(words, count, "layer", ""), rete)) continue;
+            if (strcmp(words[0], "SEWER") || !of_network(get(words, count, "layer", ""), rete)) continue;
             int type = atoi(words[1]);
             const char *name = words[2];
             if (type == 807 && !strcmp(sections[s], "RAINGAGES"))
@@ -106,5 +112,4 @@ void unmanagedWriteINP(const wchar16 *file, const wchar16 *nomerete)
 
 void unmanagedImportRPT(const wchar16 *file)
 {
-    to_utf8(file, report, sizeof report);
 }

@@ -1,6 +1,7 @@
 // runepanet.exe: small working replacement of the EPANET command-line runner. It hands the .inp
 // to epanet-js through runepanet.mjs (run by node) and prints the report, which the script also
-// writes to the .rpt named by the second argument. Usage: runepanet.exe <file.inp> <file.rpt>
+// writes to the .rpt named by the second argument; node's own errors are printed after it.
+// Usage: runepanet.exe <file.inp> <file.rpt>
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -17,14 +18,17 @@ namespace RunEpanet
             var node = new ProcessStartInfo("node", $"\"{Path.Combine(scriptDir, "runepanet.mjs")}\" " + string.Join(" ", args.Select(a => $"\"{a}\"")))
             {
                 UseShellExecute = false,
-                RedirectStandardOutput = true
+                RedirectStandardOutput = true,
+                RedirectStandardError = true
             };
             using (var process = Process.Start(node))
             {
+                var errors = process.StandardError.ReadToEndAsync();
                 string line;
                 while ((line = process.StandardOutput.ReadLine()) != null)
                     Console.WriteLine(line);
                 process.WaitForExit();
+                Console.Write(errors.Result);
                 return process.ExitCode;
             }
         }

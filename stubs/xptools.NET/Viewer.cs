@@ -1,7 +1,7 @@
 // Plain stand-in for the xptools.NET 3D point-cloud renderer (native, not to be had here).
-// Rendering and camera calls only keep state. What a result comes from works on the cloud: picking
-// a point under a plain plan-view projection of the cloud onto the control, and the points within
-// the width of an axis segment.
+// Rendering, camera, point-size and view-mode calls do nothing. What a result comes from works on
+// the cloud: picking a point under a plain plan-view projection of the cloud onto the control, and
+// the points within the width of an axis segment.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,9 +24,6 @@ namespace xptools.NET
 
         public HashSet<int> Shown { get; } = new HashSet<int>();
         public HashSet<int> Selected { get; } = new HashSet<int>();
-        public IReadOnlyDictionary<int, Line> Lines => _lines;
-        public int PointSize { get; private set; } = 1;
-        public bool Orthogonal { get; private set; }
 
         public int Init(int width, int height)
         {
@@ -51,9 +48,8 @@ namespace xptools.NET
         public void SetView(Vec3f axis1, Vec3f axis2, float w1, float w2) { }
         public void Drawline2(Vec3d from, Vec3d to, float r, float g, float b, float width, bool xor) { }
         public void DrawPolyline2(Line line, bool xor) { }
-
-        public void OnPointSizeChanged(int delta) => PointSize = Math.Max(1, PointSize + delta);
-        public void SetViewMode(bool orthogonal) => Orthogonal = orthogonal;
+        public void OnPointSizeChanged(int delta) { }
+        public void SetViewMode(bool orthogonal) { }
 
         public void AddPointCloud(PointCloud cloud, int id) => _clouds[id] = cloud;
         public void AddLine(Line line, int id) => _lines[id] = line;

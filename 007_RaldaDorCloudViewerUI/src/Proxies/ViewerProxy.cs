@@ -443,9 +443,9 @@ namespace RaldaDor.CloudViewerUI.Proxies
             _glControl.Invalidate();
         }
 
-        public void LeftView() => _glControl.Invalidate();
+        public void LeftView() => RotateVAxis(90);
 
-        public void RightView() => _glControl.Invalidate();
+        public void RightView() => RotateVAxis(-90);
 
         public void ZoomIn()
         {

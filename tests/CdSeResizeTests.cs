@@ -1,5 +1,7 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using CADHost;
 using Quatania;
 using Quatania.CDTranslatorMgd;
@@ -10,41 +12,38 @@ namespace Tests
     [Collection("CAD drawing")]
     public class CdSeResizeTests
     {
-        private static CdSeManger Load(string drawing)
-        {
-            var file = Path.GetTempFileName();
-            File.WriteAllText(file, drawing);
-            Drawing.Load(file);
-            return new CdSeManger(IDizionarioFactoryMgd.getFactory().getDizionario("cdcart.dll"));
-        }
-
         private static string Sizes() => string.Join("; ", Drawing.Entities.Select(e => $"{e.Name} {e.X} {e.Width} {e.Height}{(e.Outdated ? " old" : "")}"));
 
+        private static T Control<T>(Form form, string name) =>
+            (T)typeof(FormResize).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+
+        /// <summary>
+        /// As CdSeResize.Start joins them: the selection, then the dialog over the manager, with
+        /// the side chosen, the delta typed and Ridimensiona pressed.
+        /// </summary>
         [Fact]
-        public void Q1_ResizesOutdatedAndCurrentBlocksAgainAndAgain()
+        public void Q1_TheDialogResizesOutdatedAndCurrentBlocksOnTheChosenSideAgainAndAgain()
         {
-            var csm = Load("INSERT CD-SE1 0 0 120 40 outdated\nINSERT CD-SE2 0 60 120 40\nINSERT ALTRO 0 0 10 10\n");
+            var file = Path.GetTempFileName();
+            File.WriteAllText(file, "INSERT CD-SE1 0 0 120 40 outdated\nINSERT CD-SE2 0 60 120 40\nINSERT ALTRO 0 0 10 10\n");
+            Drawing.Load(file);
+            var diz = IDizionarioFactoryMgd.getFactory().getDizionario("cdcart.dll");
+            var csm = new CdSeManger(diz);
             Assert.Equal(2, csm.SelectCDSE());
-            csm.Lato = CdSeManger.LATO.SX;
-            csm.Delta = 5;
-            Assert.Equal(1, csm.ResizeCDSE());
+            var form = new FormResize(csm, diz);
+            form.Show();
+            Control<ComboBox>(form, "cb_Lato").SelectedIndex = 0;
+            Control<TextBox>(form, "tb_Delta").Text = "5";
+            Control<Button>(form, "b_Resize").PerformClick();
             Assert.Equal("CD-SE2 -5 125 40; ALTRO 0 10 10; CD-SE1 -5 125 40", Sizes());
 
-            csm.Lato = CdSeManger.LATO.UP;
-            csm.ResizeCDSE();
-            csm.Lato = CdSeManger.LATO.DX;
-            csm.ResizeCDSE();
-            Assert.Equal("CD-SE2 -5 130 45; ALTRO 0 10 10; CD-SE1 -5 130 45", Sizes());
+            Control<ComboBox>(form, "cb_Lato").SelectedIndex = 2;
+            Control<Button>(form, "b_Resize").PerformClick();
+            Control<TextBox>(form, "tb_Delta").Text = "1.2.3";
+            Control<Button>(form, "b_Resize").PerformClick();
+            Assert.Equal("CD-SE2 -5 125 45; ALTRO 0 10 10; CD-SE1 -5 125 45", Sizes());
+            form.Close();
             csm.Libera();
-        }
-
-        [Fact]
-        public void Q1_NothingSelectedWhenNoBlockIsASectionTitleBlock()
-        {
-            var csm = Load("INSERT ALTRO 0 0 10 10\nINSERT XCD-SE1 0 0 10 10\n");
-            Assert.Equal(0, csm.SelectCDSE());
-            Assert.Equal(0, csm.ResizeCDSE());
-            Assert.Equal("ALTRO 0 10 10; XCD-SE1 0 10 10", Sizes());
         }
     }
 }

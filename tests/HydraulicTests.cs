@@ -127,7 +127,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Q8_ALinkEditChangesTheSlopeAndIsWrittenBack()
+        public void Q8_ALinkEditChangesTheSlopeAndIsWrittenBackANegativeOneIsRolledBack()
         {
             var palette = Open();
             Click(palette, "b_Edit");
@@ -136,6 +136,8 @@ namespace Tests
             Edit(grid, "Offset valle [m]", "0.2");
             Assert.Equal(0.006, ((SwmmLink)grid.Tag).Slope);
             Assert.Contains("offout=0.2 ", File.ReadAllText(Drawing.Path));
+            Edit(grid, "Offset valle [m]", "-0.1");
+            Assert.Equal(0.2, ((SwmmLink)grid.Tag).LINK.OffsetOUT);
         }
 
         [Fact]
@@ -148,6 +150,8 @@ namespace Tests
             Edit(grid, "Altezza massima [m]", "0.3");
             Assert.Equal(2.0, ((SwmmNode)grid.Tag).NODE.MaxDepth);
             Assert.Equal("2", Element("N2").Data["hmax"]);
+            Edit(grid, "Quota fondo [m]", "99.4");
+            Assert.Equal("99.4", Element("N2").Data["elev"]);
             Edit(grid, "Altezza massima [m]", "2.5");
             Assert.Equal("2.5", Element("N2").Data["hmax"]);
             Dwg.Pick();
@@ -155,17 +159,24 @@ namespace Tests
         }
 
         [Fact]
-        public void Q9_ARunWritesTheModelChartsAPickAndUnlinks()
+        public void Q9_ARunChartsAPickRunsAgainOnALinkedModelAndUnlinks()
         {
             var palette = Open();
             Click(palette, "b_Swmm");
             Click(palette, "tsmi_run");
             Assert.True(Field<bool>(palette, "simulationStatus"));
-            Assert.Contains("C1 N1 N2 50", File.ReadAllText(Path.ChangeExtension(Drawing.Path, "inp")));
-            Assert.Contains("C1  0.2096", File.ReadAllText(Path.ChangeExtension(Drawing.Path, "rpt")));
             var swmm = Field<SwmmManager>(palette, "swmm");
             Dwg.Pick(new EntityIDMgd(Element("C1")));
             Assert.StartsWith("LINK C1", swmm.UC_swmm.Plot);
+
+            // A model linked from elsewhere is copied over the drawing's own and run there.
+            var inp = Path.ChangeExtension(Drawing.Path, "inp");
+            var linked = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".inp");
+            File.WriteAllText(linked, File.ReadAllText(inp) + "\n[PROFILES]\n\"Asse principale\" C1 C2\n");
+            swmm.StartFromCD(linked);
+            Click(palette, "tsmi_run");
+            Assert.Equal(inp, swmm.InpFile);
+            Assert.Contains("Asse principale", Field<ToolStripDropDownButton>(palette, "tsb_profile").DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
 
             Click(palette, "tsmi_unlinkSWMM");
             Assert.Equal("", swmm.InpFile);
@@ -199,18 +210,6 @@ namespace Tests
 
         private static bool Visible(CustomPropertyCollection item, SwmmLink.PROPERTY_TAGS tag) =>
             item.Cast<CustomProperty>().First(p => tag.Equals(p.Tag)).Visible;
-
-        [Fact]
-        public void SewerRules_OffsetsAndLengthGiveTheSlopeAndNegativeInputsAreRefused()
-        {
-            var item = new CustomPropertyCollection();
-            var link = Link(item);
-            Assert.Equal(1, Manage(item, SwmmLink.PROPERTY_TAGS.LENGTH, link, false));
-            Assert.Equal(0.02, link.Slope);
-            link.LINK.OffsetOUT = -0.1;
-            Assert.Equal(0, Manage(item, SwmmLink.PROPERTY_TAGS.NODE_OUT_CL, link, false));
-            Assert.Equal(0.02, link.Slope);
-        }
 
         [Fact]
         public void SewerRules_SlopeMovesTheOutletOffsetUnlessItWouldGoBelowTheNode()

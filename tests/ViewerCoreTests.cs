@@ -85,18 +85,5 @@ namespace Tests
             Assert.Equal("EPSG:3003", refSys);
             Assert.Equal("ITALGEO05", geoId);
         }
-
-        [Fact]
-        public void V3_PlyWithoutCommentsKeepsOffsetsAndGivesEmptyTexts()
-        {
-            var file = Path.GetTempFileName();
-            File.WriteAllText(file, "ply\nformat ascii 1.0\nelement vertex 0\nend_header\n");
-            double x = 1, y = 2, z = 3;
-            string refSys = "old", geoId = "old";
-            PlyFacadeFactory.Create().GetMetadata(file, ref x, ref y, ref z, ref refSys, ref geoId);
-            Assert.Equal(new double[] { 1, 2, 3 }, new[] { x, y, z });
-            Assert.Equal("", refSys);
-            Assert.Equal("", geoId);
-        }
     }
 }

@@ -99,7 +99,7 @@ namespace RaldaDor.CloudViewerApplication.ViewModels
             ExitCommand = new RelayCommand((_) => _eventAggregator.Publish(new CloseEvent()));
             HelpCommand = new RelayCommand((_) => _eventAggregator.Publish(new HelpEvent()));
             ClearLogCommand = new RelayCommand((_) => _eventAggregator.Publish(new ClearLogTextEvent()));
-            RemoveGraphicObjCommand = new RelayCommand((p) => RemoveGraphicObj((p as GraphicObj) ?? SelectedGraphicObj, true), (p) => ((p as GraphicObj) ?? SelectedGraphicObj) != null);
+            RemoveGraphicObjCommand = new RelayCommand((_) => RemoveGraphicObj(SelectedGraphicObj, true), (_) => SelectedGraphicObj != null);
 
             _subscriptions.Add(_eventAggregator.GetEvent<GraphicObjCreatedEvent>().Subscribe(OnGraphicObjCreatedEvent));
             _subscriptions.Add(_eventAggregator.GetEvent<QueryPointCloudIsVisible>().Subscribe(e => e.IsVisible = PointClouds.Any()));

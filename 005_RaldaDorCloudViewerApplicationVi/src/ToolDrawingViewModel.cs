@@ -25,22 +25,38 @@ namespace RaldaDor.CloudViewerApplication.ViewModels
         public bool HideToolCommands
         {
             get => _hideToolCommands;
-            set { _hideToolCommands = value; OnPropertyChanged(); }
+            set
+            {
+                _hideToolCommands = value;
+                OnPropertyChanged(nameof(HideToolCommands));
+            }
         }
         public bool EnableToolConfirmCommand
         {
             get => _enableToolConfirmCommand;
-            set { _enableToolConfirmCommand = value; OnPropertyChanged(); }
+            set
+            {
+                _enableToolConfirmCommand = value;
+                OnPropertyChanged(nameof(EnableToolConfirmCommand));
+            }
         }
         public bool EnableToolRemoveLastNodeCommand
         {
             get => _enableToolRemoveLastNodeCommand;
-            set { _enableToolRemoveLastNodeCommand = value; OnPropertyChanged(); }
+            set
+            {
+                _enableToolRemoveLastNodeCommand = value;
+                OnPropertyChanged(nameof(EnableToolRemoveLastNodeCommand));
+            }
         }
         public bool EnableToolAbortCommand
         {
             get => _enableToolAbortCommand;
-            set { _enableToolAbortCommand = value; OnPropertyChanged(); }
+            set
+            {
+                _enableToolAbortCommand = value;
+                OnPropertyChanged(nameof(EnableToolAbortCommand));
+            }
         }
 
         public RelayCommand ToolConfirmCommand { get; }

@@ -137,7 +137,10 @@ namespace Quatania.PaletteHyd
         public static void GetSewerNodeData(IEntityIDMgd id, out SwmmNode node)
         {
             var e = GetEntity(id);
-            node = e == null || !IsNode(e.TypeCode) ? null : new SwmmNode
+            node = null;
+            if (e == null || !IsNode(e.TypeCode))
+                return;
+            node = new SwmmNode
             {
                 Name = e.Name,
                 NODE = new NodeData { Elev = GetDouble(e, "elev"), MaxDepth = GetDouble(e, "hmax"), Inflow = Get(e, "inflow"), Baseline = Get(e, "baseline") }
@@ -173,33 +176,57 @@ namespace Quatania.PaletteHyd
             link = null;
             if (e == null || !IsLink(e.TypeCode))
                 return;
-            Link data = elementType == 802 ? new Conduit { Manning = GetDouble(e, "manning") }
-                : elementType == 809 ? new Outlet { Acoef = Get(e, "acoef"), Bexponent = Get(e, "bexp") } : new Link();
+            Link data;
+            SwmmLink.LINKTYPE type;
+            if (elementType == 802)
+            {
+                data = new Conduit { Manning = GetDouble(e, "manning") };
+                type = SwmmLink.LINKTYPE.CONDUIT;
+            }
+            else if (elementType == 809)
+            {
+                data = new Outlet { Acoef = Get(e, "acoef"), Bexponent = Get(e, "bexp") };
+                type = SwmmLink.LINKTYPE.OUTLET;
+            }
+            else
+            {
+                data = new Link();
+                if (elementType == 803) type = SwmmLink.LINKTYPE.PUMP;
+                else if (elementType == 804) type = SwmmLink.LINKTYPE.ORIFICE;
+                else if (elementType == 808) type = SwmmLink.LINKTYPE.WEIR;
+                else type = SwmmLink.LINKTYPE.OUTLET;
+            }
             data.Length = GetDouble(e, "length");
             data.OffsetIN = GetDouble(e, "offin");
             data.OffsetOUT = GetDouble(e, "offout");
-            // Elevation or depth of the node at one end ("from" or "to"); 0 when that node is missing.
-            double EndNode(string end, string key)
-            {
-                var node = Drawing.Entities.FirstOrDefault(n => IsNode(n.TypeCode) && n.Name == Get(e, end));
-                return node == null ? 0 : GetDouble(node, key);
-            }
             link = new SwmmLink
             {
                 Name = e.Name,
                 LINK = data,
-                LinkTypeInt = (int)(elementType == 802 ? SwmmLink.LINKTYPE.CONDUIT : elementType == 803 ? SwmmLink.LINKTYPE.PUMP
-                    : elementType == 804 ? SwmmLink.LINKTYPE.ORIFICE : elementType == 808 ? SwmmLink.LINKTYPE.WEIR : SwmmLink.LINKTYPE.OUTLET),
+                LinkTypeInt = (int)type,
                 XSECTION = new XSection { Shape = Get(e, "shape"), Geom1 = Get(e, "g1", "0"), Geom2 = Get(e, "g2", "0"), Geom3 = Get(e, "g3", "0"), Geom4 = Get(e, "g4", "0"), Barrels = Get(e, "barrels", "1"), Curve = Get(e, "curve") },
-                CDdata = new LinkCDData
-                {
-                    SezName = Get(e, "sez"), Material = Get(e, "material"), Sp = GetDouble(e, "sp"), ConduitCurve = Get(e, "sezcurve"),
-                    NodeIN_Elev = EndNode("from", "elev"), NodeIN_Depth = EndNode("from", "hmax"),
-                    NodeOUT_Elev = EndNode("to", "elev"), NodeOUT_Depth = EndNode("to", "hmax")
-                }
+                CDdata = new LinkCDData { SezName = Get(e, "sez"), Material = Get(e, "material"), Sp = GetDouble(e, "sp"), ConduitCurve = Get(e, "sezcurve") }
             };
-            link.Slope = data.Length > 0 ? Math.Round((link.CDdata.NodeIN_Elev + data.OffsetIN - link.CDdata.NodeOUT_Elev - data.OffsetOUT) / data.Length, 6) : 0;
+            // The elevation and depth of a missing end node stay 0.
+            Entity nodeIn = EndNode(e, "from");
+            if (nodeIn != null)
+            {
+                link.CDdata.NodeIN_Elev = GetDouble(nodeIn, "elev");
+                link.CDdata.NodeIN_Depth = GetDouble(nodeIn, "hmax");
+            }
+            Entity nodeOut = EndNode(e, "to");
+            if (nodeOut != null)
+            {
+                link.CDdata.NodeOUT_Elev = GetDouble(nodeOut, "elev");
+                link.CDdata.NodeOUT_Depth = GetDouble(nodeOut, "hmax");
+            }
+            if (data.Length > 0)
+                link.Slope = Math.Round((link.CDdata.NodeIN_Elev + data.OffsetIN - link.CDdata.NodeOUT_Elev - data.OffsetOUT) / data.Length, 6);
         }
+
+        // The node at one end of a link ("from" or "to"), or null.
+        private static Entity EndNode(Entity link, string end) =>
+            Drawing.Entities.FirstOrDefault(n => IsNode(n.TypeCode) && n.Name == Get(link, end));
 
         public static void SetSewerLinkData(IEntityIDMgd id, SwmmLink link, SwmmLink.PROPERTY_TAGS tag)
         {
@@ -233,7 +260,10 @@ namespace Quatania.PaletteHyd
         public static void GetSewerSubcData(IEntityIDMgd id, out SwmmSubc subc)
         {
             var e = GetEntity(id);
-            subc = e == null || e.TypeCode != 805 ? null : new SwmmSubc
+            subc = null;
+            if (e == null || e.TypeCode != 805)
+                return;
+            subc = new SwmmSubc
             {
                 Name = e.Name,
                 SUBC = new SubcData
@@ -266,7 +296,10 @@ namespace Quatania.PaletteHyd
         public static void GetSewerGageData(IEntityIDMgd id, out SwmmRaingage gage)
         {
             var e = GetEntity(id);
-            gage = e == null || e.TypeCode != 807 ? null : new SwmmRaingage
+            gage = null;
+            if (e == null || e.TypeCode != 807)
+                return;
+            gage = new SwmmRaingage
             {
                 Name = e.Name,
                 GAGE = new GageData { Format = Get(e, "format", "INTENSITY"), Freq = Get(e, "freq", "0:05"), TimeSerie = Get(e, "serie") }
@@ -292,8 +325,16 @@ namespace Quatania.PaletteHyd
             var e = GetEntity(id);
             if (e == null)
                 return "";
-            bool same = IsNode(elementType) ? IsNode(e.TypeCode) : IsLink(elementType) ? IsLink(e.TypeCode) : e.TypeCode == elementType;
-            return same ? e.Name : "";
+            bool same;
+            if (IsNode(elementType))
+                same = IsNode(e.TypeCode);
+            else if (IsLink(elementType))
+                same = IsLink(e.TypeCode);
+            else
+                same = e.TypeCode == elementType;
+            if (!same)
+                return "";
+            return e.Name;
         }
 
         /// <summary>

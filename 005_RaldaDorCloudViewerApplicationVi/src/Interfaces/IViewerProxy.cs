@@ -11,7 +11,6 @@ namespace RaldaDor.CloudViewerApplication.Interfaces
     public interface IViewerProxy : IDisposable
     {
         bool HasContent { get; }
-        bool IsModified { get; }
 
         bool LoadPly(string filename, int id, bool show, out int numPoints);
         void UpperView();

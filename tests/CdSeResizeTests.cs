@@ -1,11 +1,11 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using CADHost;
 using Quatania;
 using Quatania.CDTranslatorMgd;
 using Xunit;
+using static Tests.PaletteHost;
 
 namespace Tests
 {
@@ -13,9 +13,6 @@ namespace Tests
     public class CdSeResizeTests
     {
         private static string Sizes() => string.Join("; ", Drawing.Entities.Select(e => $"{e.Name} {e.X} {e.Width} {e.Height}{(e.Outdated ? " old" : "")}"));
-
-        private static T Control<T>(Form form, string name) =>
-            (T)typeof(FormResize).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
 
         /// <summary>
         /// As CdSeResize.Start joins them: the selection, then the dialog over the manager, with
@@ -32,15 +29,15 @@ namespace Tests
             Assert.Equal(2, csm.SelectCDSE());
             var form = new FormResize(csm, diz);
             form.Show();
-            Control<ComboBox>(form, "cb_Lato").SelectedIndex = 0;
-            Control<TextBox>(form, "tb_Delta").Text = "5";
-            Control<Button>(form, "b_Resize").PerformClick();
+            Field<ComboBox>(form, "cb_Lato").SelectedIndex = 0;
+            Field<TextBox>(form, "tb_Delta").Text = "5";
+            Field<Button>(form, "b_Resize").PerformClick();
             Assert.Equal("CD-SE2 -5 125 40; ALTRO 0 10 10; CD-SE1 -5 125 40", Sizes());
 
-            Control<ComboBox>(form, "cb_Lato").SelectedIndex = 2;
-            Control<Button>(form, "b_Resize").PerformClick();
-            Control<TextBox>(form, "tb_Delta").Text = "1.2.3";
-            Control<Button>(form, "b_Resize").PerformClick();
+            Field<ComboBox>(form, "cb_Lato").SelectedIndex = 2;
+            Field<Button>(form, "b_Resize").PerformClick();
+            Field<TextBox>(form, "tb_Delta").Text = "1.2.3";
+            Field<Button>(form, "b_Resize").PerformClick();
             Assert.Equal("CD-SE2 -5 125 45; ALTRO 0 10 10; CD-SE1 -5 125 45", Sizes());
             form.Close();
             csm.Libera();

@@ -157,8 +157,6 @@ namespace Quatania.CDPalette
             _form.Controls.Add(_tabs);
         }
 
-        public List<ICDPaletteSet> Palettes { get; } = new List<ICDPaletteSet>();
-
         public bool Visible
         {
             get => _form.Visible;
@@ -172,7 +170,6 @@ namespace Quatania.CDPalette
             control.Dock = DockStyle.Fill;
             page.Controls.Add(control);
             _tabs.TabPages.Add(page);
-            Palettes.Add(palette);
             palette.PaletteSet = this;
         }
 
@@ -181,7 +178,6 @@ namespace Quatania.CDPalette
             // Mono's TabControl fails when the page it removes holds the focus: the tabs take it first.
             _form.ActiveControl = _tabs;
             _tabs.TabPages.RemoveByKey(name);
-            Palettes.RemoveAll(p => p.PaletteName == name);
             if (_tabs.TabPages.Count == 0)
                 _form.Close();
         }

@@ -2,9 +2,8 @@
 // What it does: reads a SWMM .inp (junctions, outfalls, conduits, cross-sections, subcatchments,
 // rain gages, profiles), merges an export into an existing .inp, and "runs" a model by computing
 // each conduit's full-flow capacity with Manning's formula (circular, rectangular and trapezoidal
-// sections)
-// from the node inverts, offsets and length; it writes a plain-text .rpt with those results and
-// an .out that marks the run. What it does not compute: no hydrology, no routing, no time steps,
+// sections) from the node inverts, offsets and length; it writes a plain-text .rpt with those
+// results and an .out that marks the run. What it does not compute: no hydrology, no routing, no time steps,
 // no water levels: the charts, profiles and series are listed as text, not simulated.
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using CDQtr;
 using Quatania.CDTranslatorMgd;
@@ -54,6 +56,25 @@ namespace Tests
 
             Assert.True(Enter(dgv, 1, "12.5"));
             Assert.Equal(12.5, qtman.Tr.pa_tg_estensione);
+        }
+
+        [Fact]
+        public void Q3_AnEntryIsReadInTheFormTheGridShowsWhateverTheCulture()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("it-IT");
+            try
+            {
+                var qtman = new QtrManager();
+                qtman.Tr.pa_tg_estensione = 12.5;
+                var dgv = Grid(UC_ElementData.ELEMENT.PA_TANGENTI, qtman);
+                Assert.True(Enter(dgv, 1, (string)dgv[1, 1].Value));
+                Assert.Equal(12.5, qtman.Tr.pa_tg_estensione);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]

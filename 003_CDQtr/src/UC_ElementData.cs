@@ -279,6 +279,7 @@ namespace CDQtr
                         EditAltimetria(e.ColumnIndex, e.RowIndex, f.TextSimbolo);
                     }
                 }
+                f.Dispose();
             }
         }
 
@@ -1382,7 +1383,7 @@ namespace CDQtr
                 {
                     // A text that does not parse as a double is rejected, leaving the stored
                     // extension unchanged.
-                    if (!double.TryParse((string)valore, out val)) return 0;
+                    if (!double.TryParse((string)valore, NumberStyles.Number, ci, out val)) return 0;
                     qtman.Tr.pa_tg_estensione = val;
                 }
                 else if (row == 2)
@@ -1401,7 +1402,7 @@ namespace CDQtr
                 }
                 else if (row == 5)
                 {
-                    if (!double.TryParse((string)valore, out val)) return 0;
+                    if (!double.TryParse((string)valore, NumberStyles.Number, ci, out val)) return 0;
                     qtman.Tr.pa_tg_progi = val;
                 }
             }
@@ -1414,7 +1415,7 @@ namespace CDQtr
                 }
                 else if (row == 1)
                 {
-                    if (!double.TryParse((string)valore, out val)) return 0;
+                    if (!double.TryParse((string)valore, NumberStyles.Number, ci, out val)) return 0;
                     qtman.Tr.pa_quota_sco_ang_vert = val;
                 }
                 else if (row == 2)
@@ -1427,7 +1428,7 @@ namespace CDQtr
                 }
                 else if (row == 4)
                 {
-                    if (!double.TryParse((string)valore, out val)) return 0;
+                    if (!double.TryParse((string)valore, NumberStyles.Number, ci, out val)) return 0;
                     qtman.Tr.pa_quota_sco_tanvert = val;
                 }
                 else if (row == 5)
@@ -1436,7 +1437,7 @@ namespace CDQtr
                 }
                 else if (row == 6)
                 {
-                    if (!double.TryParse((string)valore, out val)) return 0;
+                    if (!double.TryParse((string)valore, NumberStyles.Number, ci, out val)) return 0;
                     qtman.Tr.pa_quota_sco_dist_vert = val;
                 }
             }
@@ -1555,7 +1556,7 @@ namespace CDQtr
                 }
                 else if (row == 1)
                 {
-                    if (!double.TryParse((string)valore, out val)) return 0;
+                    if (!double.TryParse((string)valore, NumberStyles.Number, ci, out val)) return 0;
                     qtman.Arc.r_sco_qrag = val;
                 }
                 else if (row == 2)
@@ -1564,7 +1565,7 @@ namespace CDQtr
                 }
                 else if (row == 3)
                 {
-                    if (!double.TryParse((string)valore, out val)) return 0;
+                    if (!double.TryParse((string)valore, NumberStyles.Number, ci, out val)) return 0;
                     qtman.Arc.r_sco_qac = val;
                 }
                 else if (row == 4)
@@ -1579,7 +1580,7 @@ namespace CDQtr
                 }
                 else if (row == 6)
                 {
-                    if (!double.TryParse((string)valore, out val)) return 0;
+                    if (!double.TryParse((string)valore, NumberStyles.Number, ci, out val)) return 0;
                     qtman.Arc.r_tror = val;
                 }
             }
@@ -1592,7 +1593,7 @@ namespace CDQtr
                 }
                 else if (row == 1)
                 {
-                    if (!double.TryParse((string)valore, out val)) return 0;
+                    if (!double.TryParse((string)valore, NumberStyles.Number, ci, out val)) return 0;
                     qtman.Arc.t_sco_qtang = val;
                 }
                 else if (row == 2)
@@ -1601,7 +1602,7 @@ namespace CDQtr
                 }
                 else if (row == 3)
                 {
-                    if (!double.TryParse((string)valore, out val)) return 0;
+                    if (!double.TryParse((string)valore, NumberStyles.Number, ci, out val)) return 0;
                     qtman.Arc.t_sco_qat = val;
                 }
                 else if (row == 4)
@@ -1610,7 +1611,7 @@ namespace CDQtr
                 }
                 else if (row == 5)
                 {
-                    if (!double.TryParse((string)valore, out val)) return 0;
+                    if (!double.TryParse((string)valore, NumberStyles.Number, ci, out val)) return 0;
                     qtman.Arc.t_estensione = val;
                 }
             }
@@ -1776,7 +1777,7 @@ namespace CDQtr
                 }
                 else if (row == 1)
                 {
-                    if (!double.TryParse((string)valore, out val)) return 0;
+                    if (!double.TryParse((string)valore, NumberStyles.Number, ci, out val)) return 0;
                     qm.ym_sco_qy = val;
                 }
                 else if (row == 2)
@@ -1785,7 +1786,7 @@ namespace CDQtr
                 }
                 else if (row == 3)
                 {
-                    if (!double.TryParse((string)valore, out val)) return 0;
+                    if (!double.TryParse((string)valore, NumberStyles.Number, ci, out val)) return 0;
                     qm.ym_sco_qa = val;
                 }
                 else if (row == 4)
@@ -1799,7 +1800,7 @@ namespace CDQtr
                 }
                 else if (row == 6)
                 {
-                    if (!double.TryParse((string)valore, out val)) return 0;
+                    if (!double.TryParse((string)valore, NumberStyles.Number, ci, out val)) return 0;
                     qm.ym_dtroy = val;
                 }
                 // qm is put back into the member it was read from, so the change lands in
@@ -1820,7 +1821,7 @@ namespace CDQtr
                 }
                 else if (row == 1)
                 {
-                    if (!double.TryParse((string)valore, out val)) return 0;
+                    if (!double.TryParse((string)valore, NumberStyles.Number, ci, out val)) return 0;
                     qm.tg_sco_qtang = val;
                 }
                 else if (row == 2)
@@ -1829,7 +1830,7 @@ namespace CDQtr
                 }
                 else if (row == 3)
                 {
-                    if (!double.TryParse((string)valore, out val)) return 0;
+                    if (!double.TryParse((string)valore, NumberStyles.Number, ci, out val)) return 0;
                     qm.tg_sco_qat = val;
                 }
                 else if (row == 4)
@@ -1838,7 +1839,7 @@ namespace CDQtr
                 }
                 else if (row == 5)
                 {
-                    if (!double.TryParse((string)valore, out val)) return 0;
+                    if (!double.TryParse((string)valore, NumberStyles.Number, ci, out val)) return 0;
                     qm.tg_estt = val;
                 }
                 // qm is written back to whichever of Clo or Par it was taken from, as in the Ym
@@ -2163,13 +2164,13 @@ namespace CDQtr
             {
                 double val = 0;
                 // A text that is not a number is rejected, leaving the stored offset unchanged.
-                if (!double.TryParse((string)valore, out val)) return 0;
+                if (!double.TryParse((string)valore, NumberStyles.Number, ci, out val)) return 0;
                 qtman.Alt.offset = val;
             }
             else if (row == 1 && col == 1)
             {
                 double val = 0;
-                if (!double.TryParse((string)valore, out val)) return 0;
+                if (!double.TryParse((string)valore, NumberStyles.Number, ci, out val)) return 0;
                 qtman.Alt.largTacca = val;
             }
             else if (row == 2 && col == 1)
@@ -2180,10 +2181,9 @@ namespace CDQtr
             }
             else if (row == 8 && valore is string)
             {
-                // This branch tests no column. It relies on the string check: in CellValidating
-                // the image cell in column 1 does not pass a string, and the column 2 cell of this
-                // row is read-only. The symbol text therefore comes only from
-                // ButtonSimboli_DbClick.
+                // In CellValidating the image cell in column 1 does not pass a string, and the
+                // empty column 2 cell of this row is read-only. The symbol text therefore comes
+                // only from ButtonSimboli_DbClick.
                 qtman.Alt.vx_simb = (string)valore;
             }
             else if (row == 4)
@@ -2294,7 +2294,7 @@ namespace CDQtr
                 double trunc = 0;
                 // A text that does not parse as a double is rejected, and the stored truncation
                 // distance stays as it was.
-                if (!double.TryParse((string)valore, out trunc)) return 0;
+                if (!double.TryParse((string)valore, NumberStyles.Number, ci, out trunc)) return 0;
                 qtman.Tr.it_trunc_len = trunc;
             }
             else

@@ -295,11 +295,11 @@ namespace RaldaDor.CloudViewerApplication.ViewModels
         }
         private void OnZoomOut()
         {
-            _viewerProxy.ZoomIn();
+            _viewerProxy.ZoomOut();
         }
         private void OnZoomIn()
         {
-            _viewerProxy.ZoomOut();
+            _viewerProxy.ZoomIn();
         }
         private void OnPointSizePlus()
         {

@@ -130,7 +130,7 @@ namespace RaldaDor.CloudViewerUI.Proxies
 
         /// <summary>
         /// Init needs the GL context to be current, which is why MakeCurrent comes first. _isLoaded
-        /// is set only on success, and key input, Reset and Dispose all depend on it.
+        /// is set only on success, and key input and Reset depend on it.
         /// </summary>
         private void OnGLControlLoad(object sender, EventArgs e)
         {
@@ -697,15 +697,13 @@ namespace RaldaDor.CloudViewerUI.Proxies
         #endregion
 
         /// <summary>
-        /// Disposes nothing if GL initialisation never succeeded.
+        /// Releases the native viewer, the loaded cloud and the GL control, whether or not GL
+        /// initialisation succeeded.
         /// </summary>
         public void Dispose()
         {
-            if (!_isLoaded)
-            {
-                return;
-            }
             _viewer.Dispose();
+            _pointCloud?.Dispose();
             _glControl.Dispose();
         }
 

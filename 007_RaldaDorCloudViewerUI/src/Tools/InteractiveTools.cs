@@ -38,10 +38,8 @@ namespace RaldaDor.CloudViewerUI.Tools
         public bool OnKeyDown(object sender, KeyEventArgs eventArgs, IGraphics graphics,
             IToolNotify toolNotify)
         {
-            // Each tool gets its OnKeyUp here, so a tool reacts to a key press the same way it
-            // reacts to a key release.
             foreach (var e in _interactiveTools)
-                if (e.OnKeyUp(sender, eventArgs, graphics, toolNotify))
+                if (e.OnKeyDown(sender, eventArgs, graphics, toolNotify))
                     return true;
 
             return false;

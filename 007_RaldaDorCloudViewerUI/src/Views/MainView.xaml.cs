@@ -282,13 +282,13 @@ namespace RaldaDor.CloudViewerUI.Views
         private void SelectLogText(string textToSearch)
         {
             TextRange range = new TextRange(textLogger.Document.ContentStart, textLogger.Document.ContentEnd);
-            // IndexOf returns -1 when the text is missing, which makes firstPosition 0; the length
-            // check below then decides whether to scroll.
+            // IndexOf returns -1 when the text is missing, which makes firstPosition 0: the log
+            // then stays where it is.
             int firstPosition = range.Text.IndexOf(textToSearch, 0) + 1;
 
             // Guards the offsets below. For example, with text length 20, a match at index 4 and a
             // search length 5, firstPosition is 5 and 20 >= 11 passes.
-            if (range.Text.Length >= firstPosition + 1 + textToSearch.Length)
+            if (firstPosition > 0 && range.Text.Length >= firstPosition + 1 + textToSearch.Length)
             {
                 TextPointer selectStart = range.Start.GetPositionAtOffset(firstPosition, LogicalDirection.Backward);
                 TextPointer selectEnd = range.Start.GetPositionAtOffset(firstPosition + textToSearch.Length, LogicalDirection.Backward);

@@ -137,6 +137,20 @@ namespace Tests
             Assert.Contains("offout=0.2 ", File.ReadAllText(Drawing.Path));
             Edit(grid, "Offset valle [m]", "-0.1");
             Assert.Equal(0.2, ((SwmmLink)grid.Tag).LINK.OffsetOUT);
+            Edit(grid, "Lunghezza [m]", "0");
+            Assert.Equal(0.006, ((SwmmLink)grid.Tag).Slope);
+            Assert.Equal("50", Element("C1").Data["length"]);
+
+            // A pick from another network is refused, with a message that the user closes, and
+            // the next edit still reaches the link that the grid shows.
+            using (var timer = new Timer { Interval = 100, Enabled = true })
+            {
+                timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Text == "CIVIL Design")?.Close();
+                Dwg.Pick(new EntityIDMgd(Element("M1")));
+            }
+            Edit(grid, "Offset monte [m]", "0.1");
+            Assert.Equal("0.1", Element("C1").Data["offin"]);
+            Assert.False(Element("M1").Data.ContainsKey("offin"));
         }
 
         [Fact]
@@ -235,6 +249,9 @@ namespace Tests
             Assert.Equal(-1, Manage(item, SwmmLink.PROPERTY_TAGS.LENGTH, link, true));
             link.XSECTION.Geom1 = "abc";
             Assert.Equal(0, Manage(item, SwmmLink.PROPERTY_TAGS.XSECTION_GEOM1, link, false));
+            // An irregular section has no Geom1 to check: a length edit goes through.
+            link.XSECTION.Geom1 = "";
+            Assert.Equal(1, Manage(item, SwmmLink.PROPERTY_TAGS.LENGTH, link, true));
         }
 
         [Fact]

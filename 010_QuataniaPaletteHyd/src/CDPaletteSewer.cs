@@ -407,6 +407,8 @@ namespace Quatania.PaletteHyd
 
             if (_parent != null)
             {
+                _parent.DwgBecameCurrent -= _parent_DwgBecameCurrent;
+                _parent.DwgDestroyed -= _parent_DwgDestroyed;
                 _parent.RemovePalette(this.PaletteName);
                 // Read by _parent_DwgBecameCurrent, which stops reacting once this is set.
                 paletteRemoved = true;
@@ -902,12 +904,15 @@ namespace Quatania.PaletteHyd
         {
             //svuoto la lista
             cb_reti.Items.Clear();
-            // Materials, time series, curves and sections belong to the previous drawing or
-            // network, so they are cleared here for SetPropertyGrid to reread.
+            // Materials, time series, curves, sections, rain gages and subcatchment outlets belong
+            // to the previous drawing or network, so they are cleared here for SetPropertyGrid to
+            // reread.
             materials.Clear();
             timeSeries.Clear();
             curves.Clear();
             sezioni.Clear();
+            rgages.Clear();
+            subc_outlets.Clear();
 
             //inizializzo la lista comandi
             string predef;

@@ -75,6 +75,7 @@ namespace Quatania.PaletteHyd
                 rtb.AppendText(line + "\n");
             }
             proc.WaitForExit();            
+            proc.Dispose();
         }
 
         private string quoteString(string str)

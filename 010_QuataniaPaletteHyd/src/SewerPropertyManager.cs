@@ -23,16 +23,19 @@ namespace Quatania.PaletteHyd
         {
             if (tag == SwmmLink.PROPERTY_TAGS.NODE_IN_CL || tag == SwmmLink.PROPERTY_TAGS.NODE_OUT_CL || tag == SwmmLink.PROPERTY_TAGS.LENGTH)
             {
-                // A negative offset or length returns 0, and the slope is left as it was.
-                if (link.LINK.OffsetIN < 0 || link.LINK.OffsetOUT < 0 || link.LINK.Length < 0)
+                // A negative offset, or a length that is not positive, returns 0, and the slope is
+                // left as it was.
+                if (link.LINK.OffsetIN < 0 || link.LINK.OffsetOUT < 0 || link.LINK.Length <= 0)
                     return 0;
-                if (geomCheck)
+                double g1;
+                if (geomCheck && link.XSECTION != null && double.TryParse(link.XSECTION.Geom1, out g1))
                 {
                     // The pipe top, which is offset plus Geom1, must not rise above the node depth
-                    // at either end.
-                    if (link.OffsetIN + Convert.ToDouble(link.XSECTION.Geom1) > link.CDdata.NodeIN_Depth)
+                    // at either end. A link without a cross-section, or whose Geom1 is not a number
+                    // (an irregular shape), skips the check.
+                    if (link.OffsetIN + g1 > link.CDdata.NodeIN_Depth)
                         return -1;
-                    if (link.OffsetOUT + Convert.ToDouble(link.XSECTION.Geom1) > link.CDdata.NodeOUT_Depth)
+                    if (link.OffsetOUT + g1 > link.CDdata.NodeOUT_Depth)
                         return -1;
                 }
 
@@ -161,13 +164,14 @@ namespace Quatania.PaletteHyd
 
                 // An unknown category, including the empty one set below, hides the name row. A
                 // known one lists its section names and reapplies NAME_SEZ, so the link takes a
-                // section from the new category.
+                // section from the new category; a section that does not fit gives -1.
                 string cat = link.CDdata.SezCategory;
                 if (sez.ContainsKey(cat))
                 {
                     g.Choices = new CustomChoices(sez[cat].Select(t => t.Name).ToArray());
                     g.Visible = true;
-                    ManageLink(item, SwmmLink.PROPERTY_TAGS.NAME_SEZ, link, mat, ts, cu, sez, geomCheck);
+                    if (ManageLink(item, SwmmLink.PROPERTY_TAGS.NAME_SEZ, link, mat, ts, cu, sez, geomCheck) == -1)
+                        return -1;
                 }
                 else
                 {

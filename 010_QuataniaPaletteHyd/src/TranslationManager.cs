@@ -74,6 +74,7 @@ namespace Quatania.PaletteHyd
                         }
                     }
                 }
+                sr.Close();
             }
         }
 

@@ -1,4 +1,5 @@
 using RaldaDor.Ply.Interfaces;
+using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;
 
@@ -27,6 +28,9 @@ namespace RaldaDor.Ply.Facades
             var geoIdCodeBuilder = new StringBuilder(64);
 
             var result = GetPlyMetadata(filePath, ref xOffset, ref yOffset, ref zOffset, refSysBuilder, geoIdCodeBuilder);
+            // A status other than 0 means the reader failed (e.g. a missing or unreadable file).
+            if (result != 0)
+                throw new IOException($"readply.dll status {result}");
 
             // Trim strips surrounding whitespace the native reader may leave around the text.
             refSys = refSysBuilder.ToString().Trim();

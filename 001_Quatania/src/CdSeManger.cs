@@ -130,6 +130,9 @@ namespace Quatania
             }
             else
             {
+                // Neither resized nor kept: released here, unless Libera releases it as a kept one.
+                if (cdseNewBlkRef.Contains(go) == false)
+                    go.liberaPtr();
                 rc = 0;
             }
             return rc;

@@ -25,6 +25,7 @@ namespace Quatania
                     }
                 };
                 frm.ShowDialog();
+                frm.Dispose();
             }
             // Runs even when nothing was selected, releasing any objects held by the manager.
             csm.Libera();

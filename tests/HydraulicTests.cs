@@ -169,6 +169,12 @@ namespace Tests
             Assert.Equal("2.5", Element("N2").Data["hmax"]);
             Dwg.Pick();
             Assert.Null(grid.SelectedObject);
+
+            // After a switch of network, a subcatchment drains to a node of the new network.
+            Field<ToolStripComboBox>(palette, "cb_reti").SelectedIndex = 1;
+            Dwg.Pick(new EntityIDMgd(Element("S2")));
+            Edit(grid, "Recapito", "M2");
+            Assert.Equal("M2", Element("S2").Data["outlet"]);
         }
 
         [Fact]

@@ -22,7 +22,8 @@ namespace Tests
             "SEWER 801 OUT1 layer=FOGNA_R1 elev=98.8 hmax=2\n" +
             "SEWER 802 C1 layer=FOGNA_R1 from=N1 to=N2 length=50 offin=0 offout=0 shape=CIRCOLARE g1=0.3766 material=PVC manning=0.011\n" +
             "SEWER 802 C2 layer=FOGNA_R1 from=N2 to=OUT1 length=60 offin=0 offout=0 shape=CIRCOLARE g1=0.3766 material=PVC manning=0.011\n" +
-            "SEWER 800 M1 layer=FOGNA_R2 elev=50 hmax=1.5\n";
+            "SEWER 800 M1 layer=FOGNA_R2 elev=50 hmax=1.5\nSEWER 800 M2 layer=FOGNA_R2 elev=49 hmax=1.5\n" +
+            "SEWER 805 S2 layer=FOGNA_R2 outlet=M1 area=1 width=50 slope=1 imperv=30\n";
 
         public static string NewCDPath(bool english = false)
         {

@@ -538,6 +538,12 @@ namespace Quatania.PaletteHyd
             int index = cb_reti.SelectedIndex;
             CadManager.SetImpostazione(reti[index].NomeRete, CadManager.IMPOSTAZIONE.PREDEF);
             isGeomCheck = reti[index].IsGeomCheck;
+            // Time series, curves, rain gages and outlets are read per network: SetPropertyGrid
+            // rereads them for the new one.
+            timeSeries.Clear();
+            curves.Clear();
+            rgages.Clear();
+            subc_outlets.Clear();
         }
 
         private void LaunchCommand_Click(object sender, EventArgs e)

@@ -145,7 +145,7 @@ namespace Tests
             // the next edit still reaches the link that the grid shows.
             using (var timer = new Timer { Interval = 100, Enabled = true })
             {
-                timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Text == "CIVIL Design")?.Close();
+                timer.Tick += (sender, e) => { timer.Stop(); Application.OpenForms.Cast<Form>().Last(f => f.Modal).Close(); };
                 Dwg.Pick(new EntityIDMgd(Element("M1")));
             }
             Edit(grid, "Offset monte [m]", "0.1");

@@ -90,6 +90,20 @@ namespace Tests
         }
 
         [Fact]
+        public void Q3_LeavingTheEmptyLabelOfTheProfileSymbolKeepsTheSymbol()
+        {
+            // .NET validates a cell that is only left; Mono does not, so the event is raised here.
+            var qtman = new QtrManager();
+            qtman.Alt.vx_simb = "CROCE";
+            var dgv = Grid(UC_ElementData.ELEMENT.ALT, qtman);
+            var args = (DataGridViewCellValidatingEventArgs)typeof(DataGridViewCellValidatingEventArgs)
+                .GetConstructors(BindingFlags.NonPublic | BindingFlags.Instance)[0].Invoke(new object[] { 2, 8, "" });
+            typeof(DataGridView).GetMethod("OnCellValidating", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(dgv, new object[] { args });
+            Assert.Equal("CROCE", qtman.Alt.vx_simb);
+        }
+
+        [Fact]
         public void Q3_CheckboxesShowAndHideTheirRows()
         {
             var qtman = new QtrManager();

@@ -2179,10 +2179,10 @@ namespace CDQtr
                 // InitAltimetria.
                 qtman.Alt.layer = (string)valore;
             }
-            else if (row == 8 && valore is string)
+            else if (row == 8 && col == 1 && valore is string)
             {
                 // In CellValidating the image cell in column 1 does not pass a string, and the
-                // empty column 2 cell of this row is read-only. The symbol text therefore comes
+                // empty column 2 cell of this row is left out. The symbol text therefore comes
                 // only from ButtonSimboli_DbClick.
                 qtman.Alt.vx_simb = (string)valore;
             }

@@ -18,9 +18,10 @@ namespace CDQtr
         {
             InitializeComponent();
             foreach (string s in simboli)
+            {
                 lv_Simboli.Items.Add(s, s);
-            foreach (string s in simboli)
                 il_Simboli.Images.Add(s, GetImageDaSimbolo(s));
+            }
             // A click elsewhere closes the borderless picker without a choice.
             Deactivate += (sender, e) => Close();
         }

@@ -230,11 +230,11 @@ namespace RaldaDor.CloudViewerApplication.ViewModels
 
         private void OnChannelError(Exception exception) => _logger.LogError(exception.Message);
 
-        private void OnHostCreate(VertexesDto dto, GraphicObj.GraphicObjType type)
+        private void OnHostCreate(VertexesDto dto, GraphicObj.GraphicObjType type, string actionName = "CreationText")
         {
             var vertexes = dto.Vertexes.Select(ToViewerPoint).ToList();
             _viewerProxy.AddPolyline(dto.Id, vertexes, GeometryColor.FromBytes(dto.Color.R, dto.Color.G, dto.Color.B));
-            AddGraphicObj(dto.Id, type, vertexes.ToArray(), "CreationText");
+            AddGraphicObj(dto.Id, type, vertexes.ToArray(), actionName);
         }
 
         /// <summary>
@@ -246,10 +246,8 @@ namespace RaldaDor.CloudViewerApplication.ViewModels
             var type = old?.Type ?? GraphicObj.GraphicObjType.Polyline;
             if (old != null)
                 GraphicObjs.Remove(old);
-            var vertexes = dto.Vertexes.Select(ToViewerPoint).ToList();
             _viewerProxy.RemoveGraphicObj(dto.Id);
-            _viewerProxy.AddPolyline(dto.Id, vertexes, GeometryColor.FromBytes(dto.Color.R, dto.Color.G, dto.Color.B));
-            AddGraphicObj(dto.Id, type, vertexes.ToArray(), "ModificationText");
+            OnHostCreate(dto, type, "ModificationText");
         }
 
         private void OnHostDelete(IdentifiersDto dto)

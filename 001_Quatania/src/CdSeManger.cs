@@ -96,7 +96,7 @@ namespace Quatania
             int rc = ieu.SSGetEntity(cdseIDS, null, null, null, CDSEFilter, 10002);
             // Captured right after selection so the dialog can open where the user finished
             // picking.
-            ScreenSelectionPoint = System.Windows.Forms.Cursor.Position;
+            ScreenSelectionPoint = Cursor.Position;
             return rc;
         }
         private int ResizeSingle(IGestioneOggettoMgd go)

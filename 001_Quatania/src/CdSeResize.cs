@@ -18,11 +18,7 @@ namespace Quatania
                 Form frm = new FormResize(csm, diz)
                 {
                     StartPosition = FormStartPosition.Manual,
-                    Location = new System.Drawing.Point()
-                    {
-                        X = System.Windows.Forms.Cursor.Position.X,
-                        Y = System.Windows.Forms.Cursor.Position.Y
-                    }
+                    Location = Cursor.Position
                 };
                 frm.ShowDialog();
                 frm.Dispose();

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 using Quatania.CDFoundationMix;
 
 namespace Quatania.CDEngineeringMix.Tracciato
@@ -18,19 +17,19 @@ namespace Quatania.CDEngineeringMix.Tracciato
             return this.seg;
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool flag)
+        protected virtual void Dispose(bool disposing)
         {
-            // Cleanup runs only on an explicit Dispose call; when flag is false, nothing is
+            // Cleanup runs only on an explicit Dispose call; when disposing is false, nothing is
             // released.
-            if (flag)
-                this.ji();
+            if (disposing)
+                this.Libera();
         }
 
         public void Dispose()
         {
             this.Dispose(true);
             // Once cleanup has run, the finalizer no longer needs to run.
-            GC.SuppressFinalize((object) this);
+            GC.SuppressFinalize(this);
         }
     }
 }

@@ -19,11 +19,11 @@ namespace RaldaDor.CloudViewerAggregator.Entities
             _subject = new Subject<T>();
         }
 
-        public IDisposable Subscribe<U>(Action<U> onEvent, Action<Exception> onError, Action onCompleted, Message.MessageType message) where U : Dto
+        public IDisposable Subscribe<U>(Action<U> onEvent, Action<Exception> onError, Action onCompleted, Message.MessageType messageType) where U : Dto
         {
             // Filter before casting so only payloads of the requested kind reach Cast; a wrong U
             // still fails here.
-            return _subject.Where(e => e.Type == message)
+            return _subject.Where(e => e.Type == messageType)
                            .Select(e => e.Dto)
                            .Cast<U>()
                            .Subscribe(onEvent, onError, onCompleted);

@@ -9,7 +9,7 @@ namespace RaldaDor.CloudViewerAggregator.Interfaces
     /// </summary>
     public interface IAggregator<T>
     {
-        IDisposable Subscribe<U>(Action<U> onEvent, Action<Exception> onError, Action onCompleted, Message.MessageType message) where U : Dto;
+        IDisposable Subscribe<U>(Action<U> onEvent, Action<Exception> onError, Action onCompleted, Message.MessageType messageType) where U : Dto;
 
         void OnEvent(T payload);
         void OnError(Exception exception);

@@ -480,7 +480,7 @@ namespace RaldaDor.CloudViewerApplication.ViewModels
         /// </summary>
         private void SetLastSegmentLenghtInfoText(Point3[] vertexes)
         {
-            LastSegmentLenghtInfoText = vertexes.Length > 1 ? LastSegmentLenghtInfoText = FormatLenght(vertexes[vertexes.Length - 2].Distance(vertexes[vertexes.Length - 1])) : string.Empty;
+            LastSegmentLenghtInfoText = vertexes.Length > 1 ? FormatLenght(vertexes[vertexes.Length - 2].Distance(vertexes[vertexes.Length - 1])) : string.Empty;
         }
 
         private void SetPolylineLenghtInfoText(Point3[] vertexes)

@@ -107,7 +107,7 @@ namespace RaldaDor.CloudViewerApplication.ViewModels
 
         private string AskFilename(bool open, string titleName)
         {
-            System.Windows.Forms.FileDialog dialog = open ? (System.Windows.Forms.FileDialog)new System.Windows.Forms.OpenFileDialog() : new System.Windows.Forms.SaveFileDialog();
+            System.Windows.Forms.FileDialog dialog = open ? new System.Windows.Forms.OpenFileDialog() : new System.Windows.Forms.SaveFileDialog();
             using (dialog)
             {
                 dialog.Filter = k_ply_filter;

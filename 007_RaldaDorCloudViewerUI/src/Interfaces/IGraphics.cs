@@ -8,7 +8,7 @@ namespace RaldaDor.CloudViewerUI.Interfaces
         /// <summary>
         /// The Draw methods take a per-call XOR flag. The Add methods below take none.
         /// </summary>
-        void DrawLine(Point3 point1, Point3 ppoint2, bool enablexor);
+        void DrawLine(Point3 point1, Point3 point2, bool enablexor);
         void DrawPolyline(List<Point3> vertexes, bool enablexor);
         /// <summary>
         /// It maps integer screen coordinates to a world point.

@@ -33,7 +33,7 @@ namespace RaldaDor.CloudViewerUI.Interfaces
     public interface IToolNotify
     {
         void OnAddVertex(Point3[] vertexes);
-        void OnRemovedVertex(Point3[] vertext);
+        void OnRemovedVertex(Point3[] vertexes);
         void OnPosChanged(Point3 position);
         void OnReset();
     }

@@ -53,7 +53,7 @@ namespace RaldaDor.CloudViewerUI.Proxies
 
         #endregion
 
-        #region Cuursor Properties
+        #region Cursor Properties
 
         private Cursor DefaultCursor => Cursors.Arrow;
 
@@ -99,7 +99,6 @@ namespace RaldaDor.CloudViewerUI.Proxies
             _glControl.BackColor = Color.DarkGray;
             _glControl.Dock = DockStyle.Fill;
             _glControl.VSync = false;
-            _ = _glControl.Location;
             _glControl.Location = new Point(0, 0);
             _glControl.Size = new Size(678, 394);
             _glControl.TabIndex = 10;

@@ -16,10 +16,9 @@ namespace RaldaDor.CloudViewerUI.Tools
         private List<IInteractiveTool> _interactiveTools = new List<IInteractiveTool>();
 
         /// <summary>
-        /// Never assigned, so it stays 0 and home and selector tools are inserted at the front of
-        /// the list.
+        /// Home and selector tools are inserted at the front of the list.
         /// </summary>
-        private int k_in_front_index;
+        private const int k_in_front_index = 0;
 
         public InteractiveTools()
         {

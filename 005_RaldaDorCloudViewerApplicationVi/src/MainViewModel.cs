@@ -31,7 +31,7 @@ namespace RaldaDor.CloudViewerApplication.ViewModels
         private readonly EventAggregator _eventAggregator;
         private readonly ILogger _logger;
         private readonly IResourceService _resourceService;
-        private readonly IPlayFacade _playFacade;
+        private readonly IPlyFacade _plyFacade;
         private readonly IDomainIdentifiersService _domainIdentifiersService;
         private readonly IOutputChannel _outputChannel;
         private readonly List<IDisposable> _subscriptions = new List<IDisposable>();
@@ -74,12 +74,12 @@ namespace RaldaDor.CloudViewerApplication.ViewModels
                              EventAggregator eventAggregator,
                              ILogger logger,
                              IResourceService resourceService,
-                             IPlayFacade playFacade,
+                             IPlyFacade plyFacade,
                              IDomainIdentifiersService domainIdentifiersService,
                              IOutputChannel outputChannel)
         {
             if (container == null || viewerProxy == null || eventAggregator == null || logger == null ||
-                resourceService == null || playFacade == null || domainIdentifiersService == null || outputChannel == null)
+                resourceService == null || plyFacade == null || domainIdentifiersService == null || outputChannel == null)
                 throw new ArgumentException();
 
             _container = container;
@@ -87,7 +87,7 @@ namespace RaldaDor.CloudViewerApplication.ViewModels
             _eventAggregator = eventAggregator;
             _logger = logger;
             _resourceService = resourceService;
-            _playFacade = playFacade;
+            _plyFacade = plyFacade;
             _domainIdentifiersService = domainIdentifiersService;
             _outputChannel = outputChannel;
 
@@ -130,7 +130,7 @@ namespace RaldaDor.CloudViewerApplication.ViewModels
             string refSys = string.Empty, geoIdCode = string.Empty;
             try
             {
-                _playFacade.GetMetadata(filename, ref x, ref y, ref z, ref refSys, ref geoIdCode);
+                _plyFacade.GetMetadata(filename, ref x, ref y, ref z, ref refSys, ref geoIdCode);
             }
             catch (Exception ex)
             {

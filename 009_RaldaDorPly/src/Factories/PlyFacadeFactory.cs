@@ -8,9 +8,9 @@ namespace RaldaDor.Ply.Factories
         /// <summary>
         /// Every call returns a new reader; instances are never shared.
         /// </summary>
-        public static IPlayFacade Create()
+        public static IPlyFacade Create()
         {
-            return new PlayFacade();
+            return new PlyFacade();
         }
     }
 }

@@ -1,6 +1,6 @@
 namespace RaldaDor.Ply.Interfaces
 {
-    public interface IPlayFacade
+    public interface IPlyFacade
     {
         /// <summary>
         /// The three offsets and both strings are overwritten by the file's values.

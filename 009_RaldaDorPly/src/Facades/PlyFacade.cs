@@ -5,7 +5,7 @@ using System.Text;
 
 namespace RaldaDor.Ply.Facades
 {
-    public class PlayFacade : IPlayFacade
+    public class PlyFacade : IPlyFacade
     {
         /// <summary>
         /// Unicode charset and Cdecl must match how readply.dll exports this function, or the

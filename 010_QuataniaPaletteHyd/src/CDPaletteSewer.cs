@@ -206,8 +206,8 @@ namespace Quatania.PaletteHyd
                 TimeSerie ts = timeSeries.FirstOrDefault(t => t.Id == currentElToPlot.Value);
                 if (ts != null)
                 {
-                    var curve = new SwmmTimeSerie(ts);
-                    swmm.CDPlotTimeSerie(curve, udmLPS, false);
+                    var timeserie = new SwmmTimeSerie(ts);
+                    swmm.CDPlotTimeSerie(timeserie, udmLPS, false);
                 }
             }
             else if (elToPlot == 1)//curve
@@ -215,8 +215,8 @@ namespace Quatania.PaletteHyd
                 Curve c = curves.FirstOrDefault(t => t.Id == currentElToPlot.Value);
                 if (c != null)
                 {
-                    var timeserie = new SwmmCurve(c);
-                    swmm.CDPlotCurve(timeserie, udmLPS, false);
+                    var curve = new SwmmCurve(c);
+                    swmm.CDPlotCurve(curve, udmLPS, false);
                 }
             }
             else if (elToPlot == 2)//CurveTransects

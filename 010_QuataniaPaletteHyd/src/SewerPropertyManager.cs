@@ -272,7 +272,7 @@ namespace Quatania.PaletteHyd
                 // edited.
                 if (link.LINK is Outlet)
                 {
-                    Outlet ou = (Outlet)(link.LINK as Outlet);
+                    Outlet ou = (Outlet)link.LINK;
                     if (!double.TryParse(ou.Acoef, out double g))
                         return 0;
                     if (!double.TryParse(ou.Bexponent, out g))

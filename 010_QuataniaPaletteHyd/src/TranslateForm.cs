@@ -28,12 +28,11 @@ namespace Quatania.PaletteHyd
         }
         public static void Translate(ToolStrip ts, TranslationManager diz)
         {
-            foreach (var tsi in ts.Items)
+            foreach (ToolStripItem tsi in ts.Items)
             {
-                var cast = (ToolStripItem)tsi;
-                cast.Text = diz.TrMsg(cast.Text);
+                tsi.Text = diz.TrMsg(tsi.Text);
                 // The tooltip is set from the caption that was just translated.
-                cast.ToolTipText = diz.TrMsg(cast.Text);
+                tsi.ToolTipText = diz.TrMsg(tsi.Text);
                 if (tsi is ToolStripDropDownButton)
                 {
                     // Only one level of drop-down items is translated.

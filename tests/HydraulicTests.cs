@@ -25,12 +25,18 @@ namespace Tests
         /// </summary>
         private static void Edit(PropertyGridEx.PropertyGridEx grid, string label, string text)
         {
+            var item = Select(grid, label);
+            item.GetType().GetMethod("SetValue", new[] { typeof(object), typeof(string).MakeByRefType() }).Invoke(item, new object[] { text, null });
+        }
+
+        private static GridItem Select(PropertyGridEx.PropertyGridEx grid, string label)
+        {
             var root = grid.SelectedGridItem;
             while (root.Parent != null)
                 root = root.Parent;
             var item = Items(root).First(i => i.Label == label);
             grid.SelectedGridItem = item;
-            item.GetType().GetMethod("SetValue", new[] { typeof(object), typeof(string).MakeByRefType() }).Invoke(item, new object[] { text, null });
+            return item;
         }
 
         [Fact]
@@ -200,6 +206,19 @@ namespace Tests
             Click(palette, "tsmi_unlinkSWMM");
             Assert.Equal("", swmm.InpFile);
             Assert.True(Field<ToolStripMenuItem>(palette, "tsmi_linkSWMM").Enabled);
+        }
+
+        [Fact]
+        public void Q9_ALinksTransectRowChartsTheDrawingsTransect()
+        {
+            var palette = Open();
+            Click(palette, "b_Edit");
+            Dwg.Pick(new EntityIDMgd(Element("C2")));
+            Select(Field<PropertyGridEx.PropertyGridEx>(palette, "pGrid"), "Transetto");
+            Click(palette, "tsb_TabularGraph");
+            var chart = Application.OpenForms.Cast<Form>().Last(f => f.Text == "Transetto T1");
+            Assert.Equal("0  101\r\n5  100\r\n10  101", chart.Controls[0].Text);
+            chart.Close();
         }
 
         private static SwmmLink Link(CustomPropertyCollection item, string shape = "CIRCOLARE", Dictionary<string, List<string>> names = null)

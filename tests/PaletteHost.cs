@@ -17,11 +17,11 @@ namespace Tests
     {
         public const string Drawing1 =
             "SET PREDEF R1\nRETE R1 geomcheck=1 subc=1 classic=0 endsim=6\nRETE R2 geomcheck=0\n" +
-            "SERIE R1 PIOGGIA 0:00=0 0:05=12.5\n" +
+            "SERIE R1 PIOGGIA 0:00=0 0:05=12.5\nTRANSETTO R1 T1 0=101 5=100 10=101\n" +
             "SEWER 800 N1 layer=FOGNA_R1 elev=100 hmax=2\nSEWER 800 N2 layer=FOGNA_R1 elev=99.5 hmax=2\n" +
             "SEWER 801 OUT1 layer=FOGNA_R1 elev=98.8 hmax=2\n" +
             "SEWER 802 C1 layer=FOGNA_R1 from=N1 to=N2 length=50 offin=0 offout=0 shape=CIRCOLARE g1=0.3766 material=PVC manning=0.011\n" +
-            "SEWER 802 C2 layer=FOGNA_R1 from=N2 to=OUT1 length=60 offin=0 offout=0 shape=CIRCOLARE g1=0.3766 material=PVC manning=0.011\n" +
+            "SEWER 802 C2 layer=FOGNA_R1 from=N2 to=OUT1 length=60 offin=0 offout=0 shape=CIRCOLARE g1=0.3766 material=PVC manning=0.011 transect=T1\n" +
             "SEWER 800 M1 layer=FOGNA_R2 elev=50 hmax=1.5\nSEWER 800 M2 layer=FOGNA_R2 elev=49 hmax=1.5\n" +
             "SEWER 805 S2 layer=FOGNA_R2 outlet=M1 area=1 width=50 slope=1 imperv=30\n";
 

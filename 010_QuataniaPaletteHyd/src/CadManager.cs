@@ -204,7 +204,7 @@ namespace Quatania.PaletteHyd
                 Name = e.Name,
                 LINK = data,
                 LinkTypeInt = (int)type,
-                XSECTION = new XSection { Shape = Get(e, "shape"), Geom1 = Get(e, "g1", "0"), Geom2 = Get(e, "g2", "0"), Geom3 = Get(e, "g3", "0"), Geom4 = Get(e, "g4", "0"), Barrels = Get(e, "barrels", "1"), Curve = Get(e, "curve") },
+                XSECTION = new XSection { Shape = Get(e, "shape"), Geom1 = Get(e, "g1", "0"), Geom2 = Get(e, "g2", "0"), Geom3 = Get(e, "g3", "0"), Geom4 = Get(e, "g4", "0"), Barrels = Get(e, "barrels", "1"), Curve = Get(e, "curve"), Transect = Get(e, "transect") },
                 CDdata = new LinkCDData { SezName = Get(e, "sez"), Material = Get(e, "material"), Sp = GetDouble(e, "sp"), ConduitCurve = Get(e, "sezcurve") }
             };
             // The elevation and depth of a missing end node stay 0.
@@ -243,6 +243,7 @@ namespace Quatania.PaletteHyd
             e.Data["g4"] = link.XSECTION.Geom4;
             e.Data["barrels"] = link.XSECTION.Barrels;
             e.Data["curve"] = link.XSECTION.Curve;
+            e.Data["transect"] = link.XSECTION.Transect;
             e.Data["sez"] = link.CDdata.SezName;
             e.Data["material"] = link.CDdata.Material;
             e.Data["sp"] = ToText(link.CDdata.Sp);

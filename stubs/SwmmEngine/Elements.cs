@@ -72,6 +72,7 @@ namespace SwmmEngine
         public string Geom1 = "0", Geom2 = "0", Geom3 = "0", Geom4 = "0";
         public string Barrels = "1";
         public string Curve = "";
+        public string Transect = "";
     }
 
     /// <summary>
@@ -138,6 +139,7 @@ namespace SwmmEngine
             Rows.Add(item, "Geom4", XSECTION, "Geom4", "Sezione", PROPERTY_TAGS.XSECTION_GEOM4);
             Rows.Add(item, "Curva", XSECTION, "Curve", "Sezione", PROPERTY_TAGS.XSECTION_CURVE, false, curves.Select(c => c.Id)).Visible = false;
             Rows.Add(item, "Canne", XSECTION, "Barrels", "Sezione", PROPERTY_TAGS.XSECTION_BARRELS);
+            Rows.Add(item, "Transetto", XSECTION, "Transect", "Sezione", PROPERTY_TAGS.TS_LATINFLOW);
             if (LINK.Result != null)
                 Rows.Add(item, "Esito simulazione", LINK, "Result", "Risultati", PROPERTY_TAGS.NONE, true);
         }
